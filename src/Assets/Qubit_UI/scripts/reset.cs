@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class reset : MonoBehaviour {
+
+    public void resetScene()
+    {
+        GameRules.resetGame();
+    }
+}

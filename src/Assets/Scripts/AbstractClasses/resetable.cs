@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class resetable : MonoBehaviour
+{
+
+    public virtual void reset()
+    {
+
+    }
+}

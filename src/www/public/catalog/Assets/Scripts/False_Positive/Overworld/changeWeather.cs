@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class changeWeather : MonoBehaviour
+{
+    public bool rainOn;
+
+	private makeItRain rain;
+	private bool toggled;
+
+	void Start ()
+    {
+		rain = Camera.main.GetComponentInChildren<makeItRain>();
+	}
+	
+	
+	void OnTriggerEnter2D (Collider2D other)
+    {
+		bool otherIsRoyThanks = other.CompareTag("FeetCollider") || other.CompareTag("TopCollider") || other.CompareTag("Player");
+		
+		if(otherIsRoyThanks && !toggled)
+        {
+			toggled = true;
+			rain.setRain(rainOn);
+		}
+	}
+}
