@@ -5,6 +5,7 @@ public class DeathSystem : MonoBehaviour
     public controlAnimationParameters animParameters = null;
     public LoopSelector sound = null;
     public PowerUpController puController = null;
+    public endMenuScript endMenu = null;
 
     // components
     Rigidbody2D myBody = null;
@@ -18,6 +19,7 @@ public class DeathSystem : MonoBehaviour
     void endLaugh()
     {
         badGuySoundControl.playEndLaughSound();
+        endMenu.showEndMenu();
     }
     
     // Para o boneco de acordo com o tipo de morte 

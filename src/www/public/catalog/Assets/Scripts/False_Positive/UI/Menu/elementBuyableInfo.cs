@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using royEquipment;
+using static royEquipment;
 
 public class elementBuyableInfo : MonoBehaviour
 {

@@ -1,0 +1,4 @@
+public enum PlatformType
+{
+    NORMAL, HAZARD, FRUIT, LANE, CAVE
+}

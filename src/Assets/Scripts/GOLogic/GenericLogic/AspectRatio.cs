@@ -1,0 +1,4 @@
+public enum AspectRatio
+{
+	FourByThree, Widescreen
+}

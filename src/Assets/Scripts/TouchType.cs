@@ -1,0 +1,4 @@
+public enum TouchType
+{
+	None, Tap, SwipeUp, SwipeDown, SwipeRight, LongPress, Ended
+}

@@ -1,0 +1,4 @@
+public enum PowerUpType
+{
+    ARMOR, DOUBLEJUMP, GOLDENFRUIT, MAGNET
+}

@@ -1,0 +1,60 @@
+using System;
+using System.IO;
+using System.Runtime.CompilerServices;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// The game on the stand-in, as the start plays it: the tests build the same scene.
+public static class Game
+{
+	[ModuleInitializer]
+	internal static void UseTemporaryDataFolder()
+	{
+		string folder = Path.Combine(Path.GetTempPath(), "runroy-tests-" + Environment.ProcessId);
+		Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", folder);
+	}
+
+	// a first launch on an empty save; tutorialDone: the tutorial was played before
+	public static void Fresh(bool tutorialDone = true)
+	{
+		Host.Reset();
+		GameData.EraseSavedData();
+		PlayerPrefs.SetInt("onTutorial", tutorialDone ? 1 : 0);
+		Relaunch();
+	}
+
+	// the app starts again on what is saved
+	public static void Relaunch()
+	{
+		Host.Reset();
+		GameData.Load();
+		GameRules.setOnTutorial(false);
+		GameRules.setRepeatTutorial(false);
+		GameRules.setPlayAgain(false);
+		RoyScene.Register(1);
+		GameRules.resetGame();
+	}
+
+	// past the intro, swipe right on the main menu: Roy runs
+	public static void Run()
+	{
+		Fresh();
+		Host.Seconds(5);
+		Sandbox.Swipe("right");
+		Host.Seconds(1.5f);
+	}
+
+	public static void Do(string command)
+	{
+		Sandbox.Run(command);
+	}
+
+	public static RoyState.State State => Sandbox.RoyState().Value;
+	public static GameObject Roy => GameRules.roy();
+	public static Rigidbody2D Body => Roy.GetComponent<Rigidbody2D>();
+	public static T Find<T>(string name) where T : Component => Host.Find(name).GetComponent<T>();
+	public static T InRoy<T>() where T : Component => Roy.GetComponentInChildren<T>(true);
+	public static bool MenuOn(string name) => Host.Find(name) != null && Find<Animator>(name).GetBool("on");
+}
