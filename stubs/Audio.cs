@@ -52,7 +52,7 @@ namespace UnityEngine
 
         public void SetBool(string name, bool value) => parameters[name] = value;
         public bool GetBool(string name) => parameters.TryGetValue(name, out object v) && v is bool b && b;
-        public void SetTrigger(string name) => parameters[name] = true;
+        public void SetTrigger(string name) { if (name != null) parameters[name] = true; }
         public void ResetTrigger(string name) => parameters[name] = false;
         public void SetFloat(string name, float value) => parameters[name] = value;
         public float GetFloat(string name) => parameters.TryGetValue(name, out object v) && v is float f ? f : 0;

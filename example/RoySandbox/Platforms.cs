@@ -12,13 +12,25 @@ public static class Platforms
 	{
 		GameObject root = Go(path.Substring(path.LastIndexOf('/') + 1));
 		Add<PlatformData>(root, d => d.xRight = width);
-		Add<destroyWhenOutOfCamera>(root, d => d.deactivate = true);
+		Add<destroyWhenOutOfCamera>(root, d => { d.deactivate = true; d.leftDistance = width + 20; });
 		Add<resetPlatform>(root);
 		Add<changeColorOfChildren>(root);
 		Ground(root, 0, width);
 		foreach (Action<GameObject> piece in pieces)
 			piece(root);
 		return Prefab(path, root, root);
+	}
+
+	// a platform with a river crossed by a bridge in its middle
+	public static GameObject BridgePlatform(string path, float width, float bridge, params Action<GameObject>[] pieces)
+	{
+		GameObject root = Platform(path, width, pieces);
+		GameObject ground = root.transform.GetChild(0).gameObject;
+		ground.transform.localPosition = new Vector3((width - bridge) / 4, -1, 0);
+		ground.GetComponent<BoxCollider2D>().size = new Vector2((width - bridge) / 2, 1);
+		Ground(root, (width + bridge) / 2, (width - bridge) / 2);
+		Bridge((width - bridge) / 2, bridge)(root);
+		return root;
 	}
 
 	public static GameObject Ground(GameObject parent, float x, float width)
@@ -69,14 +81,19 @@ public static class Platforms
 		return p => Trip(p, "vine", x, 0, width, 0.8f, makeRoyTrip.TripType.NORMAL);
 	}
 
-	public static Action<GameObject> Deadly(string name, float x, float width, KillRoy.DeathType type)
+	public static Action<GameObject> Deadly(string name, float x, float y, float width, KillRoy.DeathType type)
 	{
 		return p => {
-			GameObject deadly = Piece(p, name, x, 0, width, 0.8f);
+			GameObject deadly = Piece(p, name, x, y, width, 0.8f);
 			Renderer(deadly, name);
 			Add<AudioSource>(deadly);
 			Add<KillRoy>(deadly, k => k.typeOfDeath = type);
 		};
+	}
+
+	public static Action<GameObject> Skull(float x)
+	{
+		return p => Renderer(Go("skull", p, x, 2), "skull");
 	}
 
 	public static Action<GameObject> Spring(float x)
@@ -125,7 +142,7 @@ public static class Platforms
 		};
 	}
 
-	public static Action<GameObject> Bridge(float x, float width)
+	static Action<GameObject> Bridge(float x, float width)
 	{
 		return p => {
 			GameObject bridge = Go("bridge", p, x, 0);
@@ -134,8 +151,9 @@ public static class Platforms
 			Add<DistanceJoint2D>(bridge);
 			Add<AudioSource>(bridge);
 			Box(bridge, 1, 3);
-			Add<breakRopeWithProbability>(bridge, b => { b.breakJoint = bridge.GetComponent<DistanceJoint2D>(); b.breakProbability = 0.9f; });
+			Add<breakRopeWithProbability>(bridge, b => { b.breakJoint = bridge.GetComponent<DistanceJoint2D>(); b.breakProbability = 0.95f; });
 			Add<crossBridge>(Piece(bridge, "crossed", width, 0, 1, 3));
+			Add<KillRoy>(Piece(bridge, "river", width / 2, -6, width, 1), k => k.typeOfDeath = KillRoy.DeathType.DROWN);
 		};
 	}
 
@@ -150,20 +168,20 @@ public static class Platforms
 		return p => Add<jumpTrough>(Piece(p, "ledge", x, y, width, 0.5f, false));
 	}
 
-	public static Action<GameObject> Crab(float x)
+	public static Action<GameObject> Crab(float x, float y)
 	{
 		return p => {
-			GameObject crab = Piece(p, "crab", x, 0, 1, 1, false);
+			GameObject crab = Piece(p, "crab", x, y, 1, 1, false);
 			Add<Rigidbody2D>(crab);
 			Add<MoveCrab>(crab, c => c.jumpForce = 300);
 			Trip(crab, "claws", 0, 0, 1, 1, makeRoyTrip.TripType.CHOMPED);
 		};
 	}
 
-	public static Action<GameObject> Weakmind(float x)
+	public static Action<GameObject> Weakmind(float x, float y)
 	{
 		return p => {
-			GameObject weakmind = Go("weakmind", p, x, 0);
+			GameObject weakmind = Go("weakmind", p, x, y);
 			Add<Rigidbody2D>(weakmind, b => b.gravityScale = 0);
 			Add<moveWeakmind>(weakmind, m => m.xVelocity = -3);
 			Trip(weakmind, "weakmindBody", 0, 0, 1, 0.8f, makeRoyTrip.TripType.FALLBACK);
@@ -173,7 +191,7 @@ public static class Platforms
 	public static Action<GameObject> MovingBlock(float x)
 	{
 		return p => {
-			GameObject block = Go("movingBlock", p, x, 2);
+			GameObject block = Go("movingBlock", p, x, 5);
 			Add<Rigidbody2D>(block, b => b.isKinematic = true);
 			Add<moveBackAndForth>(block, m => { m.moveInY = true; m.velocity = 2; m.maxDistance = 2; });
 			Trip(block, "blockBody", 0, 0, 1, 1, makeRoyTrip.TripType.FALLBACK);
@@ -193,7 +211,7 @@ public static class Platforms
 			Animator gunner = Add<Animator>(cannoneer);
 			Add<shootAtObjectPosition>(cannoneer, s => {
 				s.cannoneerAnimator = gunner; s.thingToShoot = fireball;
-				s.objectives = new[] { Go("low", cannoneer, 0, 0.4f).transform, Go("high", cannoneer, 0, 2).transform };
+				s.objectives = new[] { Go("low", cannoneer, 0, 3).transform, Go("high", cannoneer, 0, 5).transform };
 			});
 			GameObject warning = Piece(p, "warning", x + 4, 0, 1, 3);
 			Add<animateObstacle>(warning, a => { a.obstacleAnimator = gunner; a.triggerToSet = "warn"; });
@@ -233,20 +251,21 @@ public static class Platforms
 		loader.normalPlatforms = new[] {
 			Path(dir + "normal0", 30, Fruits(8, 1, 3), Ledge(18, 3, 6)),
 			Path(dir + "normal1", 30, Vine(15), Ring(22, 3)),
-			Path(dir + "normal2", 30, Crab(15), Weakmind(28)),
+			Path(dir + "normal2", 30, Ledge(10, 3, 10), Crab(15, 3.5f), Weakmind(28, 3)),
 		};
 		loader.hazardPlatforms = new[] {
-			Path(dir + "hazard0", 30, Deadly("spikes", 15, 1.5f, KillRoy.DeathType.SPIKES), Spring(8), MovingBlock(24)),
-			Path(dir + "hazard1", 30, Deadly("water", 15, 3, KillRoy.DeathType.DROWN), Geyser(8), Cannon(22)),
-			Path(dir + "hazard2", 30, Bridge(10, 10), MoveObstacle(6, RoyState.State.SLIDE), Trigger<useLanesOnTrigger>(25, l => l.time = 10)),
+			Path(dir + "hazard0", 30, Skull(8), Deadly("spikes", 15, 3.5f, 3, KillRoy.DeathType.SPIKES), MovingBlock(24)),
+			dir + "hazard1",
+			Path(dir + "hazard2", 30, MoveObstacle(6, RoyState.State.SLIDE), Trigger<useLanesOnTrigger>(25, l => l.time = 10)),
 		};
+		BridgePlatform(dir + "hazard1", 30, 10, Geyser(3), Cannon(24));
 		loader.fruitPlatforms = new[] {
 			Path(dir + "fruit0", 30, Fruits(4, 1, 6), Ring(20, 3), MoveObstacle(26, RoyState.State.FORWARDJUMP)),
 			Path(dir + "fruit1", 30, Fruits(6, 4, 5), Spring(3), Weather(15, true)),
 		};
 		loader.lanePlatforms = new[] {
 			Path(dir + "lane0", 30, Fruits(3, 1, 8), Ledge(10, 4, 12)),
-			Path(dir + "lane1", 30, Ring(6, 3), Ring(12, 3), Vine(20)),
+			Path(dir + "lane1", 30, Ring(6, 3), Ring(12, 3), Ring(18, 3)),
 		};
 		loader.caves = new[] { dir + "cave0" };
 		Cave(dir + "cave0");
@@ -278,7 +297,7 @@ public static class Platforms
 		tutorial.kongObject = Platform("Tutorial/kong", 30, MoveObstacle(20, RoyState.State.FORWARDJUMP), passed);
 		tutorial.springObject = Platform("Tutorial/spring", 30, Spring(10), Fruits(14, 6, 4), passed);
 		tutorial.geyserObject = Platform("Tutorial/geyser", 30, Geyser(10), Fruits(14, 6, 4), passed);
-		tutorial.skullsObject = Platform("Tutorial/skulls", 30, p => Renderer(Go("skull", p, 10, 2), "skull"), Deadly("spikes", 18, 1, KillRoy.DeathType.SPIKES), passed);
+		tutorial.skullsObject = Platform("Tutorial/skulls", 30, Skull(10), Deadly("spikes", 18, 0, 1, KillRoy.DeathType.SPIKES), passed);
 		tutorial.caves = new[] { Platform("Tutorial/cave0", 30, p => Renderer(Go("ceiling", p, 15, 8), "ceiling", "Ground")) };
 		tutorial.endCave = Platform("Tutorial/endCave", 30, Trigger<showStatsOnCave>(10), Trigger<showStatsOnCave>(28, s => s.cancelStats = true));
 	}

@@ -49,6 +49,7 @@ public static class Sandbox
 			case "hold": Touch().GetComponent<LongPressGesture>().LongPress(); Host.Frames(1); return "";
 			case "release": Touch().GetComponent<ReleaseGesture>().Release(); Host.Frames(1); return "";
 			case "press": return Press(words[1], words[2], words.Length > 3 ? words[3] : null);
+			case "dbg": return string.Join("\n", Host.Objects.Where(g => g.GetComponent<PlatformData>() != null && g.activeSelf).Select(g => g.name + " " + g.transform.position.x + ".." + (g.transform.position.x + g.GetComponent<PlatformData>().xRight) + " y=" + g.transform.position.y));
 			default: return "unknown command: " + words[0];
 		}
 	}
@@ -117,6 +118,7 @@ public static class Sandbox
 			On("TutorialMessenger") ? "tutorial: " + Text("TutorialMessenger/message") : null,
 			On("Bonus") ? "bonus: " + Text("Bonus/bonusText") : null,
 			Host.Find("PowerUpTransition").GetComponent<Animator>().GetBool("on") ? "power-up: " + Text("PowerUpMessage/message") : null,
+			Host.Find("records").activeInHierarchy ? "records: " + Join(Host.Find("records").GetComponentsInChildren<Text>().Select(t => t.text)) : null,
 			On("EndMenu") ? F("end: fruits {0} distance {1} score {2} message {3}", Text("EndMenu/fruit"), Text("EndMenu/distance"), Text("EndMenu/score"), Text("EndMenu/message")) : null,
 		}.Where(t => t != null), "; "));
 		return string.Join("\n", lines);

@@ -125,7 +125,7 @@ public static class RoyScene
 		Add<changeFOV>(cam, c => { c.widescreenFOV = 60; c.fourByThreeFOV = 70; });
 		Add<changeTransparencyModeOfCam>(cam);
 		GameObject rain = Go("Rain", cam);
-		Add<makeItRain>(rain, r => r.rain = Add<ParticleSystem>(rain));
+		Add<makeItRain>(rain, r => { r.rain = Add<ParticleSystem>(rain); r.rain.Stop(); });
 		trip.cameraShake = camShake;
 		GameObject bgCam = Go("BackgroundCamera", rig);
 		Camera bgCamera = Add<Camera>(bgCam, c => c.orthographic = true);
@@ -134,8 +134,8 @@ public static class RoyScene
 
 		// score
 		GameObject scoreKeeper = Go("ScoreKeeper", tag: "ScoreKeeper");
-		KeepScore keepScore = Add<KeepScore>(scoreKeeper, k => k.unitPerMeter = 2);
-		fruitComboKeeper fruitCombo = Add<fruitComboKeeper>(scoreKeeper);
+		KeepScore keepScore = Add<KeepScore>(scoreKeeper, k => k.unitPerMeter = 1);
+		fruitComboKeeper fruitCombo = Add<fruitComboKeeper>(scoreKeeper, f => f.fruitsForBonus = 5);
 
 		// sounds and music
 		GameObject sounds = Go("Sounds");
@@ -187,15 +187,16 @@ public static class RoyScene
 		Add<Rigidbody2D>(fireBeing, b => b.gravityScale = 0);
 		Add<Animator>(fireBeing);
 		Add<CircleCollider2D>(fireBeing, c => { c.radius = 1.5f; c.isTrigger = true; });
-		Move fireMove = Add<Move>(fireBeing, m => { m.roy = roy; m.chaseTime = 10; m.distances = new[] { 20, 10, 0 }; m.yVelocity = 1; });
+		Move fireMove = Add<Move>(fireBeing, m => { m.roy = roy; m.chaseTime = 4; m.distances = new[] { 20, 15, 10, 5, 0 }; m.yVelocity = 1; });
 		Add<animateFirebeing>(fireBeing);
 		Add<KillRoy>(fireBeing, k => k.typeOfDeath = KillRoy.DeathType.FIRE);
 		trip.fireBeingMove = fireMove;
 
 		// spawners: the tutorial and the three scenarios
-		GameObject spawnerObject = Go("Spawners", x: -10);
+		GameObject spawnerObject = Go("Spawners");
 		spawnerHandler handler = Add<spawnerHandler>(spawnerObject);
-		GameObject tutorialObject = Go("Tutorial", spawnerObject);
+		Platforms.Ground(Go("StartGround", spawnerObject), -20, 60);
+		GameObject tutorialObject = Go("Tutorial", spawnerObject, 40);
 		tutorialSpawner tutorial = Add<tutorialSpawner>(tutorialObject, t => { t.handler = handler; t.firebeingMove = fireMove; t.newColor = Color.white; });
 		tutorial.background = Add<backgroundLoader>(tutorialObject, b => b.path = "Backgrounds/vulcano");
 		tutorial.staticBackground = Go("StaticBackground", tutorialObject, active: false);
@@ -207,9 +208,9 @@ public static class RoyScene
 		handler.spawners = new PlatformSpawnLoader[3];
 		for (int i = 0; i < 3; i++)
 		{
-			GameObject scenario = Go(Platforms.Scenarios[i], spawnerObject);
+			GameObject scenario = Go(Platforms.Scenarios[i], spawnerObject, 40);
 			PlatformSpawnLoader loader = Disabled(Add<PlatformSpawnLoader>(scenario, l => {
-				l.levelType = levels[i]; l.loopSelector = loops; l.newColor = colors[i]; l.scenarioTime = 60;
+				l.levelType = levels[i]; l.loopSelector = loops; l.newColor = colors[i]; l.scenarioTime = 40;
 			}));
 			loader.background = Add<backgroundLoader>(scenario, b => b.path = "Backgrounds/" + scenario.name);
 			Platforms.Scenario(scenario.name, loader);

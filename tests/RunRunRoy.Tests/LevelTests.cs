@@ -1,0 +1,114 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// jobs 8, 19 and 21: the endless level, the tutorial, music and sound
+public class LevelTests
+{
+	static PlatformSpawnLoader Scenario(string name) => Game.Find<PlatformSpawnLoader>(name);
+	static bool Playing(string sound) => Game.Find<AudioSource>(sound).isPlaying;
+	static int Count(string platform) => Host.Objects.Count(g => g.name == platform && g.activeSelf);
+
+	[Fact]
+	public void PlatformsKeepComingAndACaveLeadsIntoTheNextScenario()
+	{
+		Game.Run();
+		Assert.True(Scenario("vulcano").enabled);
+		Assert.NotNull(Host.Find("vulcano").GetComponentInChildren<SpriteRenderer>());
+		Host.Seconds(20);
+		Assert.True(Host.Objects.Count(g => g.GetComponent<PlatformData>() != null && g.activeSelf) > 3);
+		Assert.True(Game.Find<makeItRain>("Rain").isPlaying());
+		Host.Seconds(27);
+		Assert.True(Scenario("rainforest").enabled);
+		Assert.False(Scenario("vulcano").enabled);
+		Assert.Equal(1, Count("cave0(Clone)"));
+		Assert.True(Playing("rainforest-loop-1") || Playing("rainforest-loop-2"));
+		Host.Seconds(4);
+		Assert.True(Host.Find("records").activeInHierarchy);
+		Assert.StartsWith("BEST DISTANCE: ", Game.Find<UnityEngine.UI.Text>("maxDistance").text);
+		Assert.Null(Host.Find("vulcano").GetComponentInChildren<SpriteRenderer>());
+		Assert.NotNull(Host.Find("rainforest").GetComponentInChildren<SpriteRenderer>());
+		Assert.True(Game.Roy.transform.position.x > 600);
+	}
+
+	[Fact]
+	public void ACaveComesAfterNewScenarioAndAPowerUpPlatformAfterUsePowerUp()
+	{
+		Game.Run();
+		Scenario("vulcano").newScenario();
+		Host.Seconds(3);
+		Assert.Equal(1, Count("cave0(Clone)"));
+		Assert.True(Scenario("rainforest").enabled);
+		Scenario("rainforest").usePowerUp();
+		Host.Seconds(10);
+		Assert.Equal(1, Host.Objects.Count(g => g.GetComponent<PlatformData>() != null && g.GetComponentInChildren<enablePowerUp>() != null));
+	}
+
+	[Fact]
+	public void LanePlatformsComeWhileUseLanesRuns()
+	{
+		Game.Run();
+		spawnerHandler.dummy.useLanes(5);
+		Host.Seconds(5);
+		Assert.True(Count("lane0(Clone)") + Count("lane1(Clone)") >= 1);
+		int lanes = Host.Objects.Count(g => g.name.StartsWith("lane"));
+		Host.Seconds(6);
+		Assert.Equal(lanes, Host.Objects.Count(g => g.name.StartsWith("lane")));
+	}
+
+	[Fact]
+	public void ThePoolReusesAFallenBehindPlatformAndCopiesOneStillInUse()
+	{
+		Game.Run();
+		platformPooler pooler = Game.Find<platformPooler>("vulcano");
+		string path = Scenario("vulcano").normalPlatforms[0];
+		pooler.resetPool();
+		GameObject first = pooler.checkAndGet(path, 0, PlatformType.NORMAL);
+		GameObject copy = pooler.checkAndGet(path, 0, PlatformType.NORMAL);
+		Assert.NotSame(first, copy);
+		Assert.False(copy.GetComponent<destroyWhenOutOfCamera>().deactivate);
+
+		Host.Frames(1);
+		givePoints fruit = first.GetComponentInChildren<givePoints>();
+		fruit.transform.localPosition += new Vector3(0, 5, 0);
+		first.transform.position = new Vector3(Game.Roy.transform.position.x - 100, 0, 0);
+		Host.Frames(2);
+		Assert.False(first.activeSelf);
+		Assert.True(copy == null || copy.activeSelf);
+		Assert.Same(first, pooler.checkAndGet(path, 0, PlatformType.NORMAL));
+		Assert.True(first.activeSelf);
+		Assert.Equal(0, fruit.transform.localPosition.x);
+		Assert.Equal(0, fruit.transform.localPosition.y);
+	}
+
+	[Fact]
+	public void TheHatSongPlaysOnlyOnceThenTheScenarioLoops()
+	{
+		Game.Fresh();
+		GameData.setLastLook("hat-classy", royEquipment.EquipmentPart.HAT);
+		GameData.Save();
+		Game.Relaunch();
+		Host.Seconds(5);
+		Sandbox.Swipe("right");
+		Host.Frames(1);
+		Assert.True(Playing("hat-classy-song"));
+		Scenario("vulcano").newScenario();
+		Host.Seconds(12);
+		Assert.False(Playing("hat-classy-song"));
+		Assert.True(Playing("rainforest-loop-1") || Playing("rainforest-loop-2"));
+	}
+
+	[Fact]
+	public void DeathPlaysTheDeathSongAndMuteSilences()
+	{
+		Game.Run();
+		Game.Find<roySystemsInterface>("Roy").killRoy(KillRoy.DeathType.SPIKES);
+		Host.Seconds(10);
+		Assert.True(Playing("death-loop-1") || Playing("death-loop-2"));
+		Assert.False(Playing("vulcano-loop-1") || Playing("vulcano-loop-2"));
+		Game.Do("press PauseButton toggleSound");
+		Assert.Equal(0, AudioListener.volume);
+		Game.Do("press PauseButton toggleSound");
+		Assert.Equal(1, AudioListener.volume);
+	}
+}

@@ -1,0 +1,107 @@
+using UnityEngine;
+using Xunit;
+
+// jobs 2 to 7: start a run, the four moves, running
+public class PlayTests
+{
+	[Fact]
+	public void SwipeRightOnTheMenuStartsARun()
+	{
+		Game.Run();
+		Assert.False(Game.MenuOn("MainMenu"));
+		Assert.True(Host.Find("Logic").activeSelf);
+		Assert.True(Host.Find("PauseButton").activeSelf);
+		Assert.True(Game.Find<Animator>("MissionsHUD").GetBool("showAll"));
+		Assert.True(Host.Find("vulcano-loop-1").GetComponent<AudioSource>().isPlaying || Host.Find("vulcano-loop-2").GetComponent<AudioSource>().isPlaying);
+		Assert.Equal(RoyState.State.RUN, Game.State);
+		Assert.Equal(12, Game.Body.velocity.x, 1);
+	}
+
+	[Fact]
+	public void SwipeUpJumpsAndLandsAndTheSecondJumpNeedsThePowerUp()
+	{
+		Game.Run();
+		Game.Do("swipe up");
+		Assert.Equal(RoyState.State.JUMP, Game.State);
+		Host.Seconds(0.3f);
+		Assert.True(Game.Roy.transform.position.y > 2);
+		Game.Do("swipe up");
+		Assert.True(Game.Body.velocity.y < 10);
+		Host.Seconds(1.5f);
+		Assert.Equal(RoyState.State.RUN, Game.State);
+		Assert.Equal(1, GameStats.jumps());
+
+		Game.InRoy<Jump>().enableSuperJump();
+		Game.Do("swipe up");
+		Host.Seconds(0.5f);
+		Game.Do("swipe up");
+		Assert.True(Game.Body.velocity.y > 15);
+	}
+
+	[Fact]
+	public void HoldInTheAirFliesAndReleaseStops()
+	{
+		Game.Run();
+		Game.Do("swipe up");
+		Host.Seconds(0.3f);
+		Game.Do("hold");
+		Host.Seconds(0.4f);
+		Assert.Equal(RoyState.State.FLY, Game.State);
+		Assert.Equal(0.1f, Game.Body.gravityScale);
+		Game.Do("release");
+		Assert.Equal(RoyState.State.STOPFLY, Game.State);
+		Host.Seconds(1.5f);
+		Assert.Equal(RoyState.State.RUN, Game.State);
+		Assert.True(GameStats.timeFlying() > 0.2f);
+	}
+
+	[Fact]
+	public void SwipeDownSlidesForItsTimeAndDropsRoyInTheAir()
+	{
+		Game.Run();
+		Game.Do("swipe down");
+		Assert.Equal(RoyState.State.SLIDE, Game.State);
+		Host.Seconds(0.6f);
+		Assert.Equal(RoyState.State.RUN, Game.State);
+
+		Game.Do("swipe up");
+		Host.Seconds(0.2f);
+		Game.Do("swipe down");
+		Assert.Equal(7.5f, Game.Body.gravityScale);
+		Host.Seconds(0.5f);
+		Assert.True(Game.Find<roySystemsInterface>("Roy").isGrounded());
+	}
+
+	[Fact]
+	public void SwipeRightWhileRunningKongs()
+	{
+		Game.Run();
+		Game.Do("swipe right");
+		Assert.Equal(RoyState.State.FORWARDJUMP, Game.State);
+		Assert.True(Game.Roy.GetComponent<Animator>().GetBool("forwardJump"));
+		Host.Seconds(0.6f);
+		Assert.Equal(RoyState.State.RUN, Game.State);
+	}
+
+	[Fact]
+	public void RunningSpeedsUpPerLevelTimeWhileTheCameraFollowsAndZooms()
+	{
+		Game.Run();
+		GameSpeedSystem speed = Game.Find<GameSpeedSystem>("GameSpeedSystem");
+		speed.timeToLevelUp = 2;
+		speed.resetSpeed();
+		Camera camera = Camera.main;
+		float size = camera.orthographicSize;
+		Host.Seconds(5);
+		Assert.Equal(1.1f, speed.getActualSpeed(), 3);
+		Assert.Equal(12 * 1.1f, Game.Body.velocity.x, 1);
+		Assert.Equal(Game.Roy.transform.position.x + 6, camera.transform.position.x, 1);
+		Assert.True(camera.orthographicSize > size);
+		Assert.True(GameStats.lastDistanceRan() > 70);
+		Assert.Equal(GameStats.lastDistanceRan(), GameStats.getMaxDistanceRun(), 0);
+
+		speed.timeToLevelUp = 0.05f;
+		Host.Seconds(3);
+		Assert.Equal(1.5f, speed.getActualSpeed(), 3);
+	}
+}
