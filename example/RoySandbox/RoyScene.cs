@@ -195,7 +195,7 @@ public static class RoyScene
 		// spawners: the tutorial and the three scenarios
 		GameObject spawnerObject = Go("Spawners");
 		spawnerHandler handler = Add<spawnerHandler>(spawnerObject);
-		Platforms.Ground(Go("StartGround", spawnerObject), -20, 60);
+		Platforms.Ground(Go("StartGround", spawnerObject), -20, 120);
 		GameObject tutorialObject = Go("Tutorial", spawnerObject, 40);
 		tutorialSpawner tutorial = Add<tutorialSpawner>(tutorialObject, t => { t.handler = handler; t.firebeingMove = fireMove; t.newColor = Color.white; });
 		tutorial.background = Add<backgroundLoader>(tutorialObject, b => b.path = "Backgrounds/vulcano");

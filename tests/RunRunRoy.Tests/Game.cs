@@ -58,3 +58,21 @@ public static class Game
 	public static T InRoy<T>() where T : Component => Roy.GetComponentInChildren<T>(true);
 	public static bool MenuOn(string name) => Host.Find(name) != null && Find<Animator>(name).GetBool("on");
 }
+
+public static class Level
+{
+	// stops the spawning and takes the spawned platforms away: Roy runs on the start ground
+	public static void Clear()
+	{
+		Game.Find<PlatformSpawnLoader>("vulcano").enabled = false;
+		foreach (GameObject platform in Host.Objects)
+			if (platform.GetComponent<PlatformData>() != null)
+				platform.SetActive(false);
+	}
+
+	// a platform prefab put in Roy's way, dx ahead of him
+	public static GameObject Place(string path, float dx, float y = 0)
+	{
+		return (GameObject)UnityEngine.Object.Instantiate(Resources.Load<GameObject>(path), new Vector3(Game.Roy.transform.position.x + dx, y, 0), Quaternion.identity);
+	}
+}

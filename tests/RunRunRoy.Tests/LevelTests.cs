@@ -112,3 +112,69 @@ public class LevelTests
 		Assert.Equal(1, AudioListener.volume);
 	}
 }
+
+// job 19: the tutorial, played by following its messages
+public class TutorialTests
+{
+	static readonly string[] Obstacles = { "vine", "branch", "totem", "spikes" };
+
+	// plays like a player who does each move at the right time, except on the obstacles named in fail
+	static System.Collections.Generic.List<string> Play(float seconds, params string[] fail)
+	{
+		System.Collections.Generic.List<string> messages = new System.Collections.Generic.List<string>();
+		System.Collections.Generic.HashSet<GameObject> done = new System.Collections.Generic.HashSet<GameObject>();
+		UnityEngine.UI.Text message = Host.Find("TutorialMessenger").GetComponentInChildren<UnityEngine.UI.Text>(true);
+		int failed = 0;
+		for (int frame = 0; frame < seconds * 60 && GameRules.activeTutorial(); frame++)
+		{
+			float x = Game.Roy.transform.position.x;
+			foreach (GameObject obstacle in Host.Objects.Where(g => Obstacles.Contains(g.name) && g.activeInHierarchy && !done.Contains(g)))
+			{
+				float width = obstacle.GetComponent<BoxCollider2D>().size.x;
+				float ahead = obstacle.transform.position.x - width / 2 - x;
+				if (ahead > 2.5f || ahead < 0)
+					continue;
+				done.Add(obstacle);
+				if (failed < fail.Length && fail[failed] == obstacle.name)
+				{
+					failed++;
+					continue;
+				}
+				Game.Do(obstacle.name == "branch" ? "swipe down" : obstacle.name == "totem" ? "swipe right" : "swipe up");
+				if (width > 5)
+				{
+					Host.Seconds(0.5f);
+					Game.Do("hold");
+					Host.Seconds(width / 12);
+					Game.Do("release");
+				}
+			}
+			Host.Frames(1);
+			if (message.text != "" && (messages.Count == 0 || messages[messages.Count - 1] != message.text))
+				messages.Add(message.text);
+		}
+		return messages;
+	}
+
+	[Fact]
+	public void EachStageTeachesAMoveAFailedObstacleRepeatsAndTheCaveLeadsIntoTheGame()
+	{
+		Game.Fresh(tutorialDone: false);
+		Host.Seconds(5);
+		Assert.True(Host.Find("TutorialPauseButton").activeSelf);
+		System.Collections.Generic.List<string> messages = Play(150, "vine");
+		string[] expected = {
+			"welcome to run run roy! roy will run automatically", "swipe up to jump and catch those fruits!",
+			"swipe up to jump and avoid that vine!", "Oh no! try again!", "swipe up to jump and avoid that vine!",
+			"swipe up and hold to fly over obstacles!", "swipe down to slide under things!", "swipe right to kong through that totem!",
+			"jump on that spring to catch all the fruits!", "a geyser on the floor will send you flying, walk on it to catch all the fruits!",
+			"skulls show you when a deadly obstacle is coming, survive!", "Beware, someone may be after you...", "Congratulations! you are ready to play!",
+		};
+		Assert.Equal(string.Join("\n", expected), string.Join("\n", messages));
+		Assert.False(GameRules.activeTutorial());
+		Assert.True(Game.Find<PlatformSpawnLoader>("vulcano").enabled);
+		Assert.True(Host.Find("PauseButton").activeSelf);
+		Assert.Equal(1, PlayerPrefs.GetInt("onTutorial"));
+		Assert.False(GameRules.royIsDead());
+	}
+}

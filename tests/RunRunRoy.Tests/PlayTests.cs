@@ -21,6 +21,7 @@ public class PlayTests
 	public void SwipeUpJumpsAndLandsAndTheSecondJumpNeedsThePowerUp()
 	{
 		Game.Run();
+		Level.Clear();
 		Game.Do("swipe up");
 		Assert.Equal(RoyState.State.JUMP, Game.State);
 		Host.Seconds(0.3f);
@@ -42,6 +43,7 @@ public class PlayTests
 	public void HoldInTheAirFliesAndReleaseStops()
 	{
 		Game.Run();
+		Level.Clear();
 		Game.Do("swipe up");
 		Host.Seconds(0.3f);
 		Game.Do("hold");
@@ -59,6 +61,7 @@ public class PlayTests
 	public void SwipeDownSlidesForItsTimeAndDropsRoyInTheAir()
 	{
 		Game.Run();
+		Level.Clear();
 		Game.Do("swipe down");
 		Assert.Equal(RoyState.State.SLIDE, Game.State);
 		Host.Seconds(0.6f);
@@ -76,6 +79,7 @@ public class PlayTests
 	public void SwipeRightWhileRunningKongs()
 	{
 		Game.Run();
+		Level.Clear();
 		Game.Do("swipe right");
 		Assert.Equal(RoyState.State.FORWARDJUMP, Game.State);
 		Assert.True(Game.Roy.GetComponent<Animator>().GetBool("forwardJump"));

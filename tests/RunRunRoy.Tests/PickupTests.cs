@@ -1,0 +1,110 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// jobs 9 to 12: fruits and rings, obstacles and pieces, death and the end menu, power-ups
+public class PickupTests
+{
+	[Fact]
+	public void FruitsAndRingsGiveBananasWithAComboAndAFruitPerfect()
+	{
+		Game.Run();
+		Level.Clear();
+		int bananas = GameData.getBananas();
+		GameObject platform = Level.Place("Platforms/vulcano/fruit0", 2);
+		Host.Seconds(1.2f);
+		Assert.Equal(bananas + 6, GameData.getBananas());
+		Assert.Equal(6, GameStats.numberOfFruitsEated());
+		Assert.True(platform.GetComponentInChildren<fruitPerfect>().perfect.activeSelf);
+		Assert.Equal(1, GameStats.numberOfFruitsPerfect());
+		Assert.Contains("bonus: FRUIT COMBO x5!", Sandbox.Status());
+
+		Level.Place("Platforms/vulcano/lane1", 2, -2.5f);
+		Host.Seconds(2);
+		Assert.Equal(bananas + 12, GameData.getBananas());
+		Assert.Equal(bananas + 12, GameStats.lastScore());
+	}
+
+	[Fact]
+	public void GoldenFruitsAreWorthTheMultiplier()
+	{
+		Game.Run();
+		Level.Clear();
+		Game.Find<PowerUpController>("powerUpController").StartPowerUp(PowerUpType.GOLDENFRUIT, false);
+		int bananas = GameData.getBananas();
+		Level.Place("Platforms/vulcano/fruit0", 2);
+		Host.Seconds(1.2f);
+		Assert.Equal(bananas + 18, GameData.getBananas());
+	}
+
+	[Fact]
+	public void AVineTripsRoyTheFireBeingAdvancesAndThePerfectRunRestarts()
+	{
+		Game.Run();
+		Level.Clear();
+		Host.Seconds(3);
+		Assert.True(GameStats.timePerfectRunning() > 3);
+		Transform fire = Host.Find("FireBeing").transform;
+		float behind = Game.Roy.transform.position.x - fire.position.x;
+		Level.Place("Platforms/vulcano/normal1", -14);
+		Host.Seconds(0.2f);
+		Assert.Equal(RoyState.State.TRIP, Game.State);
+		Assert.Equal(1, GameStats.trips());
+		Assert.True(GameStats.timePerfectRunning() < 0.5f);
+		Host.Seconds(1);
+		Assert.True(Game.Roy.transform.position.x - fire.position.x < behind - 3);
+		Host.Seconds(1);
+		Assert.Equal(RoyState.State.RUN, Game.State);
+	}
+
+	[Fact]
+	public void NoTripInTheAirOrWhileTripping()
+	{
+		Game.Run();
+		Level.Clear();
+		Level.Place("Platforms/vulcano/normal1", -12.5f);
+		Game.Do("swipe up");
+		Host.Seconds(0.5f);
+		Assert.Equal(0, GameStats.trips());
+		Host.Seconds(1);
+		Level.Place("Platforms/vulcano/normal1", -14);
+		Level.Place("Platforms/vulcano/normal1", -13);
+		Host.Seconds(0.3f);
+		Assert.Equal(1, GameStats.trips());
+	}
+
+	[Fact]
+	public void ArmorExplodesTheObstacleInsteadOfTripping()
+	{
+		Game.Run();
+		Level.Clear();
+		Game.Find<PowerUpController>("powerUpController").StartPowerUp(PowerUpType.ARMOR, false);
+		GameObject platform = Level.Place("Platforms/vulcano/normal1", -14);
+		Host.Seconds(0.2f);
+		Assert.Equal(0, GameStats.trips());
+		Assert.Equal(RoyState.State.RUN, Game.State);
+		Assert.False(platform.GetComponentInChildren<makeRoyTrip>().obstacleSprites[0].enabled);
+		Assert.Contains(Host.Objects, g => g.name == "Explosion(Clone)");
+	}
+
+	[Fact]
+	public void SpringsAndGeysersLaunchRoyAndBridgesCount()
+	{
+		Game.Run();
+		Level.Clear();
+		Level.Place("Platforms/vulcano/fruit1", -1);
+		Host.Seconds(0.25f);
+		Assert.True(Game.Body.velocity.y > 20);
+		Assert.Equal(1, GameStats.numberOfSpringsUsed());
+		Host.Seconds(3);
+		Level.Place("Platforms/vulcano/hazard1", -1);
+		Host.Seconds(0.25f);
+		Assert.True(Game.Body.velocity.y > 20);
+		Assert.Equal(2, GameStats.numberOfSpringsUsed());
+		Host.Seconds(3);
+		int bridges = GameStats.numberOfBridgesCrossed();
+		Level.Place("Platforms/vulcano/hazard1", -8);
+		Host.Seconds(1.5f);
+		Assert.Equal(bridges + 1, GameStats.numberOfBridgesCrossed());
+	}
+}
