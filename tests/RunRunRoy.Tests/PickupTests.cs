@@ -107,4 +107,108 @@ public class PickupTests
 		Host.Seconds(1.5f);
 		Assert.Equal(bridges + 1, GameStats.numberOfBridgesCrossed());
 	}
+
+	static string EndText(string name) => Host.Find("EndMenu").GetComponentsInChildren<UnityEngine.UI.Text>().First(t => t.gameObject.name == name).text;
+
+	[Fact]
+	public void SpikesKillRoyTheScoreIsSavedAndTheEndMenuComesUp()
+	{
+		Game.Run();
+		Level.Clear();
+		Level.Place("Platforms/vulcano/fruit0", 2);
+		Host.Seconds(1.2f);
+		int score = GameStats.lastScore();
+		Level.Place("Platforms/vulcano/hazard0", -14, -3.5f);
+		Host.Seconds(0.3f);
+		Assert.True(GameRules.royIsDead());
+		Assert.True(Game.Roy.GetComponent<Animator>().GetBool("spiked"));
+		Assert.Contains(GameData.serial.maxPoints, p => p.Key == "ROY" && p.Value == score);
+		Host.Seconds(8);
+		Assert.True(Game.MenuOn("EndMenu"));
+		Assert.Equal("" + GameStats.numberOfFruitsEated(), EndText("fruit"));
+		Assert.Equal("" + score, EndText("score"));
+		Assert.EndsWith(" MTS.", EndText("distance"));
+		Assert.Equal(score >= GameData.getTopScore() ? "NEW HIGH SCORE!" : "Well done!", EndText("message"));
+		Assert.False(Host.Find("PauseButton").activeSelf);
+
+		Game.Do("press EndMenu resetIt true");
+		Host.Seconds(2);
+		Assert.True(GameRules.gameStarted());
+		Assert.False(GameRules.royIsDead());
+		Assert.True(Game.Body.velocity.x > 5);
+	}
+
+	[Fact]
+	public void TheHighScoreMessageComesOnlyForANewBestAndBackShowsTheMenu()
+	{
+		Game.Run();
+		Level.Clear();
+		Game.Find<PowerUpController>("powerUpController").StartPowerUp(PowerUpType.GOLDENFRUIT, false);
+		Level.Place("Platforms/vulcano/fruit0", 2);
+		Host.Seconds(1.2f);
+		Game.Find<roySystemsInterface>("Roy").killRoy(KillRoy.DeathType.DROWN);
+		Host.Seconds(8);
+		Assert.Equal("NEW HIGH SCORE!", EndText("message"));
+
+		Game.Do("press EndMenu resetIt false");
+		Host.Seconds(5);
+		Assert.False(GameRules.gameStarted());
+		Assert.True(Game.MenuOn("MainMenu"));
+		Game.Do("swipe right");
+		Host.Seconds(1);
+		Game.Find<roySystemsInterface>("Roy").killRoy(KillRoy.DeathType.FIRE);
+		Host.Seconds(8);
+		Assert.Equal("Well done!", EndText("message"));
+	}
+
+	[Fact]
+	public void APowerUpBoxStartsItsPowerUpWhichEndsAfterItsTime()
+	{
+		Game.Run();
+		Level.Clear();
+		Level.Place("Platforms/powerUp/DOUBLEJUMP", -9);
+		Host.Seconds(0.3f);
+		Assert.Contains("power-up: DOUBLE JUMP!", Sandbox.Status());
+		Assert.Equal(1, GameStats.numberOfPowerUpsCatched());
+		Game.Do("swipe up");
+		Host.Seconds(0.5f);
+		Game.Do("swipe up");
+		Assert.True(Game.Body.velocity.y > 15);
+		Host.Seconds(16);
+		Assert.DoesNotContain("power-up:", Sandbox.Status());
+		Game.Do("swipe up");
+		Host.Seconds(0.5f);
+		Game.Do("swipe up");
+		Assert.True(Game.Body.velocity.y < 15);
+	}
+
+	[Fact]
+	public void ArmorSlowsTimeAndGivesItBackWhenItEnds()
+	{
+		Game.Run();
+		Level.Clear();
+		Game.Find<PowerUpController>("powerUpController").StartPowerUp(PowerUpType.ARMOR, false);
+		Assert.Equal(0.8f, Time.timeScale);
+		Assert.True(Game.Find<roySystemsInterface>("Roy").isInvincible());
+		Host.Seconds(14);
+		Assert.Equal(1, Time.timeScale);
+		Assert.False(Game.Find<roySystemsInterface>("Roy").isInvincible());
+	}
+
+	[Fact]
+	public void TheMagnetPullsFruitsOutOfRoysWayToHim()
+	{
+		Game.Run();
+		Level.Clear();
+		int bananas = GameData.getBananas();
+		GameObject missed = Level.Place("Platforms/vulcano/normal0", 2, 4);
+		Host.Seconds(1.5f);
+		Assert.Equal(bananas, GameData.getBananas());
+		missed.SetActive(false);
+		Game.Find<PowerUpController>("powerUpController").StartPowerUp(PowerUpType.MAGNET, false);
+		Assert.True(Host.Find("MagnetEffect").activeSelf);
+		Level.Place("Platforms/vulcano/normal0", 2, 4);
+		Host.Seconds(1.5f);
+		Assert.Equal(bananas + 3, GameData.getBananas());
+	}
 }

@@ -22,6 +22,7 @@ public class KeepScore : MonoBehaviour {
         playerTransform = GameRules.roy().transform;
         scoreText.text = "" + score;
         currentScore = 0;
+        GameStats.setCurrentScore(currentScore);
     }
 
     void FixedUpdate() {
