@@ -25,10 +25,11 @@ public static class Game
 		Relaunch();
 	}
 
-	// the app starts again on what is saved
+	// the app starts again on what is saved, its missions made anew as in a new process
 	public static void Relaunch()
 	{
 		Host.Reset();
+		typeof(GameMissionsKeeper).GetField("startedOneTime", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
 		GameData.Load();
 		GameRules.setOnTutorial(false);
 		GameRules.setRepeatTutorial(false);
@@ -41,6 +42,11 @@ public static class Game
 	public static void Run()
 	{
 		Fresh();
+		Play();
+	}
+
+	public static void Play()
+	{
 		Host.Seconds(5);
 		Sandbox.Swipe("right");
 		Host.Seconds(1.5f);

@@ -35,6 +35,7 @@ public class elementUsableInfo : MonoBehaviour
     {
         royInterface.enableEquip(selectedType, selectedAnimatorState);
         GameData.setLastLook(selectedAnimatorState, selectedType);
+        GameData.Save();
 
         button.SetActive(false);
     }

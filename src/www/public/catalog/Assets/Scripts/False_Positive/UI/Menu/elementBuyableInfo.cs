@@ -50,6 +50,7 @@ public class elementBuyableInfo : MonoBehaviour
 			GameData.spendBananas(itemPrice);
 			royInterface.enableEquip(selectedType, selectedAnimatorState);
 			GameData.setLastLook(selectedAnimatorState, selectedType);
+			GameData.Save();
 
 		} else {
 			fruitBank.open();
