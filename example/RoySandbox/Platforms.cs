@@ -218,6 +218,16 @@ public static class Platforms
 		};
 	}
 
+	// flowers that change colour when Roy runs through them
+	public static Action<GameObject> Flowers(float x)
+	{
+		return p => {
+			GameObject flowers = Piece(p, "flowers", x, 0, 3, 1);
+			Renderer(flowers, "flowers");
+			Add<changeColorOnTrigger>(flowers, c => c.newColor = Color.red);
+		};
+	}
+
 	public static Action<GameObject> Weather(float x, bool rain)
 	{
 		return Trigger<changeWeather>(x, w => w.rainOn = rain);
@@ -249,7 +259,7 @@ public static class Platforms
 	{
 		string dir = "Platforms/" + scenario + "/";
 		loader.normalPlatforms = new[] {
-			Path(dir + "normal0", 30, Fruits(8, 1, 3), Ledge(18, 3, 6)),
+			Path(dir + "normal0", 30, Fruits(8, 1, 3), Ledge(18, 3, 6), Flowers(26)),
 			Path(dir + "normal1", 30, Vine(15), Ring(22, 3)),
 			Path(dir + "normal2", 30, Ledge(10, 3, 10), Crab(15, 3.5f), Weakmind(28, 3)),
 		};

@@ -45,11 +45,10 @@ public static class Sandbox
 		{
 			case "wait": Host.Seconds(float.Parse(words[1], CultureInfo.InvariantCulture)); return "";
 			case "status": return Status();
-			case "swipe": Swipe(words[1]); return "";
+			case "swipe": Swipe(words[1] == "up" ? new Vector3(0, 100, 0) : words[1] == "down" ? new Vector3(0, -100, 0) : new Vector3(100, 0, 0)); return "";
 			case "hold": Touch().GetComponent<LongPressGesture>().LongPress(); Host.Frames(1); return "";
 			case "release": Touch().GetComponent<ReleaseGesture>().Release(); Host.Frames(1); return "";
 			case "press": return Press(words[1], words[2], words.Length > 3 ? words[3] : null);
-			case "dbg": return string.Join("\n", Host.Objects.Where(g => g.GetComponent<PlatformData>() != null && g.activeSelf).Select(g => g.name + " " + g.transform.position.x + ".." + (g.transform.position.x + g.GetComponent<PlatformData>().xRight) + " y=" + g.transform.position.y));
 			default: return "unknown command: " + words[0];
 		}
 	}
@@ -59,9 +58,8 @@ public static class Sandbox
 		return Host.Find("RoyTouch");
 	}
 
-	public static void Swipe(string direction)
+	public static void Swipe(Vector3 delta)
 	{
-		Vector3 delta = direction == "up" ? new Vector3(0, 100, 0) : direction == "down" ? new Vector3(0, -100, 0) : new Vector3(100, 0, 0);
 		TransformGesture gesture = Touch().GetComponent<TransformGesture>();
 		gesture.SetState(Gesture.GestureState.Began);
 		gesture.Move(delta);

@@ -48,7 +48,7 @@ public static class Game
 	public static void Play()
 	{
 		Host.Seconds(5);
-		Sandbox.Swipe("right");
+		Game.Do("swipe right");
 		Host.Seconds(1.5f);
 	}
 

@@ -64,11 +64,11 @@ public class LevelTests
 		string path = Scenario("vulcano").normalPlatforms[0];
 		pooler.resetPool();
 		GameObject first = pooler.checkAndGet(path, 0, PlatformType.NORMAL);
+		Host.Frames(1);
 		GameObject copy = pooler.checkAndGet(path, 0, PlatformType.NORMAL);
 		Assert.NotSame(first, copy);
 		Assert.False(copy.GetComponent<destroyWhenOutOfCamera>().deactivate);
 
-		Host.Frames(1);
 		givePoints fruit = first.GetComponentInChildren<givePoints>();
 		fruit.transform.localPosition += new Vector3(0, 5, 0);
 		first.transform.position = new Vector3(Game.Roy.transform.position.x - 100, 0, 0);
@@ -89,7 +89,7 @@ public class LevelTests
 		GameData.Save();
 		Game.Relaunch();
 		Host.Seconds(5);
-		Sandbox.Swipe("right");
+		Game.Do("swipe right");
 		Host.Frames(1);
 		Assert.True(Playing("hat-classy-song"));
 		Scenario("vulcano").newScenario();
@@ -176,5 +176,20 @@ public class TutorialTests
 		Assert.True(Host.Find("PauseButton").activeSelf);
 		Assert.Equal(1, PlayerPrefs.GetInt("onTutorial"));
 		Assert.False(GameRules.royIsDead());
+	}
+
+	[Fact]
+	public void TheTutorialPausesWithItsOwnMenu()
+	{
+		Game.Fresh(tutorialDone: false);
+		Host.Seconds(6);
+		Game.Do("press TutorialPauseButton toggleMenu");
+		Assert.Equal(0, Time.timeScale);
+		Assert.True(Host.Find("TutorialPauseMenu").activeSelf);
+		Game.Do("press TutorialPauseButton toggleSound");
+		Assert.Equal("soundOff", Host.Find("TutorialPauseMenu").GetComponentInChildren<UnityEngine.UI.Image>().sprite.name);
+		Game.Do("press TutorialPauseButton toggleMenu");
+		Assert.Equal(1, Time.timeScale);
+		Assert.False(Host.Find("TutorialPauseMenu").activeSelf);
 	}
 }

@@ -49,6 +49,7 @@ public class PickupTests
 		Level.Place("Platforms/vulcano/normal1", -14);
 		Host.Seconds(0.2f);
 		Assert.Equal(RoyState.State.TRIP, Game.State);
+		Assert.NotEqual(0, Host.Find("CameraRig").transform.rotation.z);
 		Assert.Equal(1, GameStats.trips());
 		Assert.True(GameStats.timePerfectRunning() < 0.5f);
 		Host.Seconds(1);

@@ -58,7 +58,7 @@ public class PlayTests
 	}
 
 	[Fact]
-	public void SwipeDownSlidesForItsTimeAndDropsRoyInTheAir()
+	public void SwipeDownSlidesForItsTimeLongerUnderAnActivatorAndDropsRoyInTheAir()
 	{
 		Game.Run();
 		Level.Clear();
@@ -66,6 +66,16 @@ public class PlayTests
 		Assert.Equal(RoyState.State.SLIDE, Game.State);
 		Host.Seconds(0.6f);
 		Assert.Equal(RoyState.State.RUN, Game.State);
+
+		Level.Place("Platforms/vulcano/hazard2", 4);
+		Host.Seconds(0.3f);
+		Game.Do("swipe down");
+		Host.Seconds(0.6f);
+		Assert.Equal(RoyState.State.SLIDE, Game.State);
+		Host.Seconds(0.6f);
+		Assert.Equal(RoyState.State.RUN, Game.State);
+		Assert.Equal(0, GameStats.trips());
+		Assert.Equal(1, GameStats.numberOfSlidesPerfect());
 
 		Game.Do("swipe up");
 		Host.Seconds(0.2f);
@@ -80,11 +90,16 @@ public class PlayTests
 	{
 		Game.Run();
 		Level.Clear();
+		Level.Place("Platforms/vulcano/fruit0", -22);
 		Game.Do("swipe right");
 		Assert.Equal(RoyState.State.FORWARDJUMP, Game.State);
 		Assert.True(Game.Roy.GetComponent<Animator>().GetBool("forwardJump"));
-		Host.Seconds(0.6f);
+		Host.Seconds(0.1f);
+		Assert.True(Game.Roy.GetComponent<Animator>().GetBool("kongIt"));
+		Host.Seconds(0.5f);
 		Assert.Equal(RoyState.State.RUN, Game.State);
+		Assert.Equal(0, GameStats.trips());
+		Assert.Equal(1, GameStats.numberOfKongsPerfect());
 	}
 
 	[Fact]
@@ -107,5 +122,58 @@ public class PlayTests
 		speed.timeToLevelUp = 0.05f;
 		Host.Seconds(3);
 		Assert.Equal(1.5f, speed.getActualSpeed(), 3);
+	}
+}
+
+// the rules the moves rest on: which moves Roy's state allows, and how a touch becomes a move
+public class MoveRuleTests
+{
+	[Fact]
+	public void NoMoveWhileTrippingNoKongInTheAirAndFlightOnlyInTheAir()
+	{
+		Game.Run();
+		Level.Clear();
+		Level.Place("Platforms/vulcano/normal1", -14);
+		Host.Seconds(0.2f);
+		foreach (string swipe in new[] { "swipe down", "swipe up", "swipe right" })
+		{
+			Game.Do(swipe);
+			Assert.Equal(RoyState.State.TRIP, Game.State);
+		}
+		Host.Seconds(1.5f);
+		Assert.Equal(RoyState.State.RUN, Game.State);
+
+		Game.Do("hold");
+		Host.Seconds(0.5f);
+		Assert.True(Game.Find<roySystemsInterface>("Roy").isGrounded());
+		Assert.NotEqual(0.1f, Game.Body.gravityScale);
+		Game.Do("release");
+		Host.Seconds(0.2f);
+		Game.Do("swipe up");
+		Game.Do("swipe right");
+		Assert.Equal(RoyState.State.JUMP, Game.State);
+	}
+
+	[Fact]
+	public void ASwipeGoesByItsLongerSideOnlyPastItsLengthAndOnlyOnceTouchesAreOpen()
+	{
+		Game.Fresh();
+		Host.Seconds(2);
+		Game.Do("swipe right");
+		Assert.False(GameRules.gameStarted());
+		Host.Seconds(3);
+		Sandbox.Swipe(new Vector3(15, 0, 0));
+		Assert.False(GameRules.gameStarted());
+		Game.Do("swipe right");
+		Assert.True(GameRules.gameStarted());
+		Game.Do("swipe up");
+		Assert.Equal(RoyState.State.RUN, Game.State);
+		Host.Seconds(1);
+		Level.Clear();
+		Sandbox.Swipe(new Vector3(40, 60, 0));
+		Assert.Equal(RoyState.State.JUMP, Game.State);
+		Host.Seconds(1.5f);
+		Sandbox.Swipe(new Vector3(60, -40, 0));
+		Assert.Equal(RoyState.State.FORWARDJUMP, Game.State);
 	}
 }
