@@ -79,8 +79,9 @@ public class FlySystem : MonoBehaviour
         bool startFly = myBody.velocity.y < 1.0f && !grounded;
 
         if (grounded && !wasOnGround) {
+            if (flying())
+                GameStats.stoppedFlying();
             resetFlyState();
-            GameStats.stoppedFlying();
         }       
         else if (wantsToFly() && startFly)
         {

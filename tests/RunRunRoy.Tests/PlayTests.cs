@@ -45,6 +45,9 @@ public class PlayTests
 		Game.Run();
 		Level.Clear();
 		Game.Do("swipe up");
+		Host.Seconds(1.5f);
+		Assert.Equal(0, GameStats.timeFlying());
+		Game.Do("swipe up");
 		Host.Seconds(0.3f);
 		Game.Do("hold");
 		Host.Seconds(0.4f);
