@@ -27,6 +27,7 @@ public static class Sandbox
 {
 	static readonly string[] Menus = { "MainMenu", "MissionMenu", "SettingsMenu", "EquipmentMenu", "FruitBank", "ScoreMenu", "EndMenu", "PauseMenu" };
 	static readonly string[] Panels = { "PauseButton", "TutorialPauseButton", "TutorialPauseMenu", "ElementInfo", "credits", "Treasure", "records" };
+	static readonly string[] Texts = { "TutorialMessenger", "Bonus", "PowerUpMessage", "records", "ScoreMenu", "ElementInfo", "FruitBank", "EndMenu" };
 
 	public static void Start()
 	{
@@ -110,31 +111,25 @@ public static class Sandbox
 		foreach (PlatformSpawnLoader loader in Host.Find("Spawners").GetComponentsInChildren<PlatformSpawnLoader>(true))
 			if (loader.enabled)
 				scenario = loader.gameObject.name;
-		lines.Add("scenario " + scenario + " music " + Join(Host.Find("Music").GetComponentsInChildren<AudioSource>(true).Where(s => s.isPlaying).Select(s => s.gameObject.name)));
+		lines.Add("scenario " + scenario + (SoundManager.isSoundEnabled() ? " sound on" : " sound off") + " music " + Join(Host.Find("Music").GetComponentsInChildren<AudioSource>(true).Where(s => s.isPlaying).Select(s => s.gameObject.name)));
 		lines.Add("menus " + Join(Menus.Where(m => On(m)).Concat(Panels.Where(p => Host.Find(p) != null && Host.Find(p).activeInHierarchy))));
-		lines.Add("texts " + Join(new[] {
-			On("TutorialMessenger") ? "tutorial: " + Text("TutorialMessenger/message") : null,
-			On("Bonus") ? "bonus: " + Text("Bonus/bonusText") : null,
-			Host.Find("PowerUpTransition").GetComponent<Animator>().GetBool("on") ? "power-up: " + Text("PowerUpMessage/message") : null,
-			Host.Find("records").activeInHierarchy ? "records: " + Join(Host.Find("records").GetComponentsInChildren<Text>().Select(t => t.text)) : null,
-			On("EndMenu") ? F("end: fruits {0} distance {1} score {2} message {3}", Text("EndMenu/fruit"), Text("EndMenu/distance"), Text("EndMenu/score"), Text("EndMenu/message")) : null,
-		}.Where(t => t != null), "; "));
+		lines.Add("texts " + Join(Texts.Where(Shown).Select(n => n + ": " + Join(Host.Find(n).GetComponentsInChildren<Text>().Select(t => t.text).Where(t => t != ""), " | ")), "; "));
 		return string.Join("\n", lines);
+	}
+
+	// a text is on screen while its menu is on, or its panel is active; a power-up's message while the power-up lasts
+	static bool Shown(string name)
+	{
+		GameObject shown = Host.Find(name);
+		if (name == "PowerUpMessage")
+			return Host.Find("PowerUpTransition").GetComponent<Animator>().GetBool("on");
+		return shown != null && (shown.GetComponent<Animator>() == null ? shown.activeInHierarchy : On(name));
 	}
 
 	static bool On(string name)
 	{
 		GameObject menu = Host.Find(name);
 		return menu != null && menu.activeInHierarchy && menu.GetComponent<Animator>().GetBool("on");
-	}
-
-	static string Text(string path)
-	{
-		string[] names = path.Split('/');
-		foreach (Text text in Host.Find(names[0]).GetComponentsInChildren<Text>(true))
-			if (text.gameObject.name == names[1])
-				return text.text;
-		return "";
 	}
 
 	static string Join(IEnumerable<string> items, string separator = ", ")
