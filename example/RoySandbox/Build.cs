@@ -110,16 +110,17 @@ public static class Build
 		return new AnimationClip { name = name, length = length };
 	}
 
-	// an object with an animator and, where asked, a text inside
+	// an object with an animator, as the menus are
 	public static Animator Animated(GameObject parent, string name, bool active = true)
 	{
 		return Add<Animator>(Go(name, parent, active: active));
 	}
 
-	public static T Prefab<T>(string path, GameObject go, T value)
+	// a prefab: an asset under its Resources path, that runs nothing until instantiated
+	public static GameObject Prefab(string path, GameObject go)
 	{
 		Host.AddAsset(path, go);
-		return value;
+		return go;
 	}
 
 	public static List<RewardsKeeper.TreasureEntry> Treasures(params equipPart[] items)

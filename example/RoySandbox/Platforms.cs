@@ -18,7 +18,7 @@ public static class Platforms
 		Ground(root, 0, width);
 		foreach (Action<GameObject> piece in pieces)
 			piece(root);
-		return Prefab(path, root, root);
+		return Prefab(path, root);
 	}
 
 	// a platform with a river crossed by a bridge in its middle
@@ -251,7 +251,7 @@ public static class Platforms
 		GameObject piece = Go(name);
 		Ground(piece, 0, width);
 		Renderer(Go("ceiling", piece, width / 2, 8), "ceiling", "Ground");
-		return Prefab("Caves/" + name, piece, piece);
+		return Prefab("Caves/" + name, piece);
 	}
 
 	// the platforms of one scenario, under Platforms/<scenario>/...
