@@ -17,7 +17,7 @@ public class PickupTests
 		Assert.Equal(6, GameStats.numberOfFruitsEated());
 		Assert.True(platform.GetComponentInChildren<fruitPerfect>().perfect.activeSelf);
 		Assert.Equal(1, GameStats.numberOfFruitsPerfect());
-		Assert.Contains("bonus: FRUIT COMBO x5!", Sandbox.Status());
+		Assert.Contains("Bonus: FRUIT COMBO x5!", Sandbox.Status());
 
 		Level.Place("Platforms/vulcano/lane1", 2, -2.5f);
 		Host.Seconds(2);
@@ -169,14 +169,14 @@ public class PickupTests
 		Level.Clear();
 		Level.Place("Platforms/powerUp/DOUBLEJUMP", -9);
 		Host.Seconds(0.3f);
-		Assert.Contains("power-up: DOUBLE JUMP!", Sandbox.Status());
+		Assert.Contains("PowerUpMessage: DOUBLE JUMP!", Sandbox.Status());
 		Assert.Equal(1, GameStats.numberOfPowerUpsCatched());
 		Game.Do("swipe up");
 		Host.Seconds(0.5f);
 		Game.Do("swipe up");
 		Assert.True(Game.Body.velocity.y > 15);
 		Host.Seconds(16);
-		Assert.DoesNotContain("power-up:", Sandbox.Status());
+		Assert.DoesNotContain("PowerUpMessage:", Sandbox.Status());
 		Game.Do("swipe up");
 		Host.Seconds(0.5f);
 		Game.Do("swipe up");
