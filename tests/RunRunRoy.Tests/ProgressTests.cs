@@ -157,7 +157,7 @@ public class ProgressTests
 	public void TheShopSellsAnItemForBananasAndTheLookComesBackOnTheNextLaunch()
 	{
 		Game.Fresh();
-		GameData.setBananas(70);
+		GameData.setBananas(220);
 		Host.Seconds(5);
 		Game.Do("press EquipmentMenu openMenu");
 		Assert.True(Game.MenuOn("EquipmentMenu"));
@@ -169,17 +169,27 @@ public class ProgressTests
 		Assert.True(Active("buyable"));
 		Assert.Equal("x 50", Text("buyable", "price"));
 		Game.Do("press EquipmentMenu selectOpenItem");
-		Assert.True(GameData.hasBought("hat-classy"));
+		Game.Do("press hat-rapper touchButton");
+		Game.Do("press EquipmentMenu selectOpenItem");
+		Assert.True(GameData.hasBought("hat-classy") && GameData.hasBought("hat-rapper"));
 		Assert.Equal(20, GameData.getBananas());
 		Assert.True(Host.Find("hat").activeSelf);
-		Assert.Equal("hat-classy", Game.InRoy<royEquipment>().actualHat());
+		Assert.Equal("hat-rapper", Game.InRoy<royEquipment>().actualHat());
 
 		Game.Relaunch();
-		Host.Seconds(1);
+		Host.Seconds(5);
 		Assert.Equal(20, GameData.getBananas());
+		Assert.Equal("hat-rapper", Game.InRoy<royEquipment>().actualHat());
+		Assert.Equal("yours!", Text("hat-classy", "price"));
+		Game.Do("press EquipmentMenu openMenu");
+		Game.Do("press hat-classy touchButton");
+		Assert.True(Active("usable"));
+		Game.Do("press EquipmentMenu selectOpenItem");
+		Assert.Equal(20, GameData.getBananas());
+		Game.Relaunch();
+		Host.Seconds(1);
 		Assert.True(Host.Find("hat").activeSelf);
 		Assert.Equal("hat-classy", Game.InRoy<royEquipment>().actualHat());
-		Assert.Equal("yours!", Text("hat-classy", "price"));
 	}
 
 	[Fact]
