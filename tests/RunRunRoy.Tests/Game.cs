@@ -19,7 +19,6 @@ public static class Game
 	// a first launch on an empty save; tutorialDone: the tutorial was played before
 	public static void Fresh(bool tutorialDone = true)
 	{
-		Host.Reset();
 		GameData.EraseSavedData();
 		PlayerPrefs.SetInt("onTutorial", tutorialDone ? 1 : 0);
 		Relaunch();

@@ -10,16 +10,22 @@ public class ProgressTests
 	static string Text(string parent, string name) => Host.Find(parent).GetComponentsInChildren<Text>(true).First(t => t.gameObject.name == name).text;
 	static bool Active(string name) => Host.Find(name) != null && Host.Find(name).activeInHierarchy;
 
-	[Fact]
-	public void ThreeMissionsDoneInARunLevelUpAtTheEndMenuWithNewMissionsAndAPrize()
+	// a run on a save whose current missions are these, on the start ground with no platforms
+	static void RunWithMissions(params int[] ids)
 	{
 		Game.Fresh();
-		GameData.setCurrentMissions(new[] { 4, 10, 25 });
-		GameData.setMissionsNotSelectable(new List<int> { 4, 10, 25 });
+		GameData.setCurrentMissions(ids);
+		GameData.setMissionsNotSelectable(new List<int>(ids));
 		GameData.Save();
 		Game.Relaunch();
 		Game.Play();
 		Level.Clear();
+	}
+
+	[Fact]
+	public void ThreeMissionsDoneInARunLevelUpAtTheEndMenuWithNewMissionsAndAPrize()
+	{
+		RunWithMissions(4, 10, 25);
 		Level.Place("Platforms/vulcano/lane1", 2, -2.5f);
 		Host.Seconds(2.2f);
 		Level.Place("Platforms/vulcano/lane1", 2, -2.5f);
@@ -65,13 +71,7 @@ public class ProgressTests
 	[Fact]
 	public void ASavedMissionStateLoadsWithItsCompletedMissions()
 	{
-		Game.Fresh();
-		GameData.setCurrentMissions(new[] { 10, 1, 4 });
-		GameData.setMissionsNotSelectable(new List<int> { 10, 1, 4 });
-		GameData.Save();
-		Game.Relaunch();
-		Game.Play();
-		Level.Clear();
+		RunWithMissions(10, 1, 4);
 		Level.Place("Platforms/vulcano/hazard1", -8);
 		Host.Seconds(1.5f);
 		Assert.True(GameMissionsKeeper.currentMissions()[0].completed());
