@@ -52,6 +52,8 @@ namespace UnityEngine
             assets.Add(new KeyValuePair<string, Object>(path, asset));
         }
 
+        // runs a host call (a button's click) as the loop runs a message: what it throws is printed and the game goes on
+        public static void Run(Action action) => Engine.Run(action);
         public static void Frames(int n) { for (int i = 0; i < n; i++) Engine.Frame(); }
         public static void Seconds(float s) => Frames((int)Math.Round(s * 60));
 

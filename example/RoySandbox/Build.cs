@@ -6,7 +6,7 @@ using UnityEngine.UI;
 // Small helpers that build GameObjects as the Unity editor would hold them in a scene or a prefab.
 public static class Build
 {
-	public const int GroundLayer = 8, MoveLayer = 12, AvoidableLayer = 13;
+	public const int GroundLayer = 8, RoyLayer = 9, MoveLayer = 12, AvoidableLayer = 13;
 
 	public static GameObject Go(string name, GameObject parent = null, float x = 0, float y = 0, string tag = null, bool active = true)
 	{

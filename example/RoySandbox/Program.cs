@@ -27,7 +27,7 @@ public static class Sandbox
 {
 	static readonly string[] Menus = { "MainMenu", "MissionMenu", "SettingsMenu", "EquipmentMenu", "FruitBank", "ScoreMenu", "EndMenu", "PauseMenu" };
 	static readonly string[] Panels = { "PauseButton", "TutorialPauseButton", "TutorialPauseMenu", "ElementInfo", "credits", "Treasure", "records" };
-	static readonly string[] Texts = { "TutorialMessenger", "Bonus", "PowerUpMessage", "records", "ScoreMenu", "ElementInfo", "FruitBank", "EndMenu" };
+	static readonly string[] Texts = { "TutorialMessenger", "Bonus", "PowerUpMessage", "records", "ScoreMenu", "ElementInfo", "FruitBank", "EndMenu", "MissionMenu", "PauseMenu" };
 
 	public static void Start()
 	{
@@ -68,7 +68,7 @@ public static class Sandbox
 		Host.Frames(1);
 	}
 
-	// a button's On Click: the public method of the named object's component that has it
+	// a button's On Click: the public method of the named object's component that has it; what it throws is printed, as the loop prints it
 	public static string Press(string objectName, string methodName, string argument)
 	{
 		GameObject target = Host.Find(objectName);
@@ -80,7 +80,7 @@ public static class Sandbox
 			if (method == null)
 				continue;
 			object[] arguments = argument == null ? new object[0] : new[] { Convert.ChangeType(argument, method.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture) };
-			method.Invoke(method.IsStatic ? null : component, arguments);
+			Host.Run(() => method.Invoke(method.IsStatic ? null : component, arguments));
 			Host.Frames(1);
 			return "";
 		}

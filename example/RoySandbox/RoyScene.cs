@@ -33,9 +33,11 @@ public static class RoyScene
 
 	static void BuildScene()
 	{
-		// project settings: gravity, and the layers that ignore each other (a move leaves an obstacle's layer out of reach)
+		// project settings: gravity, and the layers that ignore each other (a move leaves an obstacle's layer out of reach;
+		// Roy passes a ledge while jumpTrough keeps it on layer 14, as he rises)
 		Physics2D.gravity = new Vector2(0, -40);
 		Physics2D.IgnoreLayerCollision(MoveLayer, AvoidableLayer);
+		Physics2D.IgnoreLayerCollision(RoyLayer, 14);
 
 		GameObject app = Go("App");
 		startApp starter = Add<startApp>(app);
@@ -85,6 +87,7 @@ public static class RoyScene
 
 		GameObject colliders = Go("Colliders", roy, active: false);
 		GameObject feet = Piece(colliders, "Feet", 0, 0, 1, 1, false, "FeetCollider");
+		feet.layer = RoyLayer;
 		GameObject top = Piece(colliders, "Top", 0, 1, 1, 1, true, "TopCollider");
 		Add<keepSliding>(feet, k => { k.mySlide = slide; k.state = state; });
 		Add<activateTheKonging>(feet, k => { k.animParams = animParams; k.state = state; });

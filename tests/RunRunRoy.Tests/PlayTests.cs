@@ -157,6 +157,35 @@ public class MoveRuleTests
 		Assert.Equal(RoyState.State.JUMP, Game.State);
 	}
 
+	// normal2's ledge stands from 5 to 15 ahead of where it is placed, at y = 3
+	[Fact]
+	public void RoyRisesThroughALedgeAndLandsOnItFromAbove()
+	{
+		Game.Run();
+		Level.Clear();
+		roySystemsInterface roy = Game.Find<roySystemsInterface>("Roy");
+		Level.Place("Platforms/vulcano/normal2", 0);
+		Host.Seconds(0.5f);
+		Game.Do("swipe up");
+		Host.Seconds(0.1f);
+		while (Game.Body.velocity.y > 0)
+		{
+			Assert.Equal(RoyState.State.JUMP, Game.State);
+			Assert.False(roy.isGrounded());
+			Host.Frames(1);
+		}
+		Assert.True(Game.Roy.transform.position.y > 4);
+		Host.Seconds(1.5f);
+		Level.Place("Platforms/vulcano/normal2", 1);
+		Game.Do("swipe up");
+		Host.Seconds(0.5f);
+		while (!roy.isGrounded())
+			Host.Frames(1);
+		Host.Frames(1);
+		Assert.Equal(RoyState.State.RUN, Game.State);
+		Assert.Equal(3.5f, Game.Roy.transform.position.y, 1);
+	}
+
 	[Fact]
 	public void ASwipeGoesByItsLongerSideOnlyPastItsLengthAndOnlyOnceTouchesAreOpen()
 	{
