@@ -21,13 +21,14 @@ namespace UnityEngine
 
         public bool isPlaying => playing;
         public void Play() => PlayDelayed(0);
+        // plays from a position set while stopped; a playing source starts again from the beginning
         public void PlayDelayed(float delay)
         {
+            if (playing) startSample = 0;
             playing = true;
             startFrame = Engine.frame + (int)(delay * 60);
-            startSample = 0;
         }
-        public void Stop() => playing = false;
+        public void Stop() { playing = false; startSample = 0; }
         public int timeSamples
         {
             get

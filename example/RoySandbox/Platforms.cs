@@ -151,7 +151,7 @@ public static class Platforms
 			Add<DistanceJoint2D>(bridge);
 			Add<AudioSource>(bridge);
 			Box(bridge, 1, 3);
-			Add<breakRopeWithProbability>(bridge, b => { b.breakJoint = bridge.GetComponent<DistanceJoint2D>(); b.breakProbability = 0.95f; });
+			Add<breakRopeWithProbability>(bridge, b => { b.breakJoint = bridge.GetComponent<DistanceJoint2D>(); b.breakProbability = 0.05f; });
 			Add<crossBridge>(Piece(bridge, "crossed", width, 0, 1, 3));
 			Add<KillRoy>(Piece(bridge, "river", width / 2, -6, width, 1), k => k.typeOfDeath = KillRoy.DeathType.DROWN);
 		};

@@ -56,6 +56,17 @@ public static class Game
 		Sandbox.Run(command);
 	}
 
+	// what the game prints while it does the action
+	public static string Output(Action action)
+	{
+		StringWriter output = new StringWriter();
+		TextWriter console = Console.Out;
+		Console.SetOut(output);
+		try { action(); }
+		finally { Console.SetOut(console); }
+		return output.ToString();
+	}
+
 	public static RoyState.State State => Sandbox.RoyState().Value;
 	public static GameObject Roy => GameRules.roy();
 	public static Rigidbody2D Body => Roy.GetComponent<Rigidbody2D>();

@@ -65,12 +65,14 @@ public class LevelTests
 		pooler.resetPool();
 		GameObject first = pooler.checkAndGet(path, 0, PlatformType.NORMAL);
 		Host.Frames(1);
+		givePoints fruit = first.GetComponentInChildren<givePoints>();
+		fruit.transform.localPosition += new Vector3(0, 5, 0);
 		GameObject copy = pooler.checkAndGet(path, 0, PlatformType.NORMAL);
 		Assert.NotSame(first, copy);
 		Assert.False(copy.GetComponent<destroyWhenOutOfCamera>().deactivate);
+		Assert.Equal(5, fruit.transform.localPosition.y);
+		Assert.Equal(0, copy.GetComponentInChildren<givePoints>().transform.localPosition.y);
 
-		givePoints fruit = first.GetComponentInChildren<givePoints>();
-		fruit.transform.localPosition += new Vector3(0, 5, 0);
 		first.transform.position = new Vector3(Game.Roy.transform.position.x - 100, 0, 0);
 		Host.Frames(2);
 		Assert.False(first.activeSelf);
@@ -96,6 +98,26 @@ public class LevelTests
 		Host.Seconds(12);
 		Assert.False(Playing("hat-classy-song"));
 		Assert.True(Playing("rainforest-loop-1") || Playing("rainforest-loop-2"));
+	}
+
+	static AudioSource Loop(string scenario) => new[] { 1, 2 }.Select(i => Game.Find<AudioSource>(scenario + "-loop-" + i)).FirstOrDefault(s => s.isPlaying);
+
+	[Fact]
+	public void TheNextLoopKeepsTheBeatAndADeathDuringTheCrossFadeLeavesOnlyTheDeathSong()
+	{
+		Game.Run();
+		Host.Seconds(3);
+		Scenario("vulcano").newScenario();
+		for (int frame = 0; frame < 600 && Loop("rainforest") == null; frame++)
+			Host.Frames(1);
+		Assert.True(Loop("vulcano").timeSamples > 0);
+		Assert.Equal(Loop("vulcano").timeSamples, Loop("rainforest").timeSamples);
+
+		Game.Find<roySystemsInterface>("Roy").killRoy(KillRoy.DeathType.SPIKES);
+		Host.Seconds(10);
+		Assert.Null(Loop("rainforest"));
+		Assert.Null(Loop("vulcano"));
+		Assert.NotNull(Loop("death"));
 	}
 
 	[Fact]

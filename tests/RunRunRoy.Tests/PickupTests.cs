@@ -32,9 +32,10 @@ public class PickupTests
 		Level.Clear();
 		Game.Find<PowerUpController>("powerUpController").StartPowerUp(PowerUpType.GOLDENFRUIT, false);
 		int bananas = GameData.getBananas();
-		Level.Place("Platforms/vulcano/fruit0", 2);
+		string output = Game.Output(() => Level.Place("Platforms/vulcano/fruit0", 2));
 		Host.Seconds(1.2f);
 		Assert.Equal(bananas + 18, GameData.getBananas());
+		Assert.DoesNotContain("Exception", output);
 	}
 
 	[Fact]
@@ -107,6 +108,12 @@ public class PickupTests
 		Level.Place("Platforms/vulcano/hazard1", -8);
 		Host.Seconds(1.5f);
 		Assert.Equal(bridges + 1, GameStats.numberOfBridgesCrossed());
+
+		breakRopeWithProbability rope = Level.Place("Platforms/vulcano/hazard1", -8).GetComponentInChildren<breakRopeWithProbability>();
+		rope.breakProbability = 0;
+		Host.Seconds(1.5f);
+		Assert.True(rope.breakJoint.enabled);
+		Assert.Equal(bridges + 2, GameStats.numberOfBridgesCrossed());
 	}
 
 	static string EndText(string name) => Host.Find("EndMenu").GetComponentsInChildren<UnityEngine.UI.Text>().First(t => t.gameObject.name == name).text;
@@ -194,6 +201,26 @@ public class PickupTests
 		Host.Seconds(14);
 		Assert.Equal(1, Time.timeScale);
 		Assert.False(Game.Find<roySystemsInterface>("Roy").isInvincible());
+	}
+
+	[Fact]
+	public void APowerUpEndsInTimeThoughItsTimeIsNotWholeOrAnotherOneCameBefore()
+	{
+		Game.Run();
+		Level.Clear();
+		PowerUpController powerUps = Game.Find<PowerUpController>("powerUpController");
+		powerUps.armorDuration = 2.5f;
+		powerUps.StartPowerUp(PowerUpType.ARMOR, false);
+		Host.Seconds(5);
+		Assert.Equal(1, Time.timeScale);
+
+		powerUps.StartPowerUp(PowerUpType.DOUBLEJUMP, false);
+		Host.Seconds(5);
+		powerUps.StartPowerUp(PowerUpType.MAGNET, false);
+		Host.Seconds(5);
+		Assert.True(Host.Find("MagnetEffect").activeSelf);
+		Host.Seconds(11);
+		Assert.False(Host.Find("MagnetEffect").activeSelf);
 	}
 
 	[Fact]

@@ -132,12 +132,7 @@ public class ProgressTests
 		Assert.True(Active("credits"));
 		Game.Do("press SettingsMenu closeCredits");
 		Assert.False(Active("credits"));
-		System.IO.StringWriter output = new System.IO.StringWriter();
-		System.IO.TextWriter console = System.Console.Out;
-		System.Console.SetOut(output);
-		Game.Do("press SettingsMenu OpenURL http://example.org/roy");
-		System.Console.SetOut(console);
-		Assert.Contains("http://example.org/roy", output.ToString());
+		Assert.Contains("http://example.org/roy", Game.Output(() => Game.Do("press SettingsMenu OpenURL http://example.org/roy")));
 		Game.Do("press SettingsMenu toggleSettings");
 		Assert.True(Game.MenuOn("MainMenu"));
 		Game.Do("swipe right");

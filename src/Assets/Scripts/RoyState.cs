@@ -27,7 +27,7 @@ public class RoyState : MonoBehaviour {
 		bool inTheAir = (currentState == State.JUMP || running || currentState == State.STOPFLY);
 		bool flying = (currentState == State.FLY);
 		bool tripping = (currentState == State.TRIP);
-		if ( ( !running && !inTheAir && !flying ) || tripping ) {
+		if ( ( ( !running && !inTheAir && !flying ) || tripping ) && newState != State.DEAD ) {
 			return;
 		}
 		switch (newState) {

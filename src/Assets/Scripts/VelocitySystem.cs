@@ -79,7 +79,7 @@ public class VelocitySystem : MonoBehaviour {
 		actualVelocity = actualVelocity * velocityPercentage;
 		speedInertiaClock = 0;
 		canChangeSpeed = false;
-		tripping = true;
+		tripping = (state.getCurrentState () == RoyState.State.TRIP);
 	}
 	public float getRunVelocity() {
 		return runVelocity;

@@ -67,7 +67,8 @@ public class royEquipment : MonoBehaviour {
 	}
 	public void goBack() {
 		foreach (string state in savedLook) {
-			royAnim.SetTrigger (state);
+			if (state != null)
+				royAnim.SetTrigger (state);
 		}
 	}
 	public string actualHat() {

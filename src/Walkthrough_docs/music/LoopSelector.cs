@@ -80,6 +80,13 @@ public class LoopSelector : MonoBehaviour
         bool prevTinIntro = currentLevelType == LevelType.INTRO;
         currentLevelType = type;
 
+        //a track still fading in becomes the one that fades out
+        if (nextTrack != null && nextTrack != currentTrack)
+        {
+            currentTrack.Stop();
+            currentTrack = nextTrack;
+        }
+
         if (currentTrack != null && currentTrack.isPlaying)
         {
             transition.PlayDelayed(1);
@@ -164,7 +171,7 @@ public class LoopSelector : MonoBehaviour
         {
             if (currentLevelType != LevelType.DEATH && !prevTinIntro)
             {
-                if (nextTrack.clip.samples < currentTrack.timeSamples)
+                if (nextTrack.clip.samples > currentTrack.timeSamples)
                 {
                     nextTrack.timeSamples = currentTrack.timeSamples;
                 }

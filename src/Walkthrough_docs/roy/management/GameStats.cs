@@ -65,6 +65,7 @@ public class GameStats
         timeFlying_ = 0;
         lastFlyStartTime = Time.time;
         lastTimeRunning = Time.time;
+        timeRunning_ = 0;
         fruitPerfects_ = 0;
         slidePerfects_ = 0;
         kongPerfects_ = 0;

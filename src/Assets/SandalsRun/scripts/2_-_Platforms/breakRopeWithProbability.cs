@@ -27,7 +27,7 @@ public class breakRopeWithProbability : MonoBehaviour
             //generate a chanse!
             float chance = UnityEngine.Random.value; //0.0 to 1.0
             //lucky?
-            if (chance >= this.breakProbability)
+            if (chance < this.breakProbability)
             {
                 //break!
                 myAudio.Play();

@@ -95,9 +95,9 @@ public class platformPooler : MonoBehaviour
         else if(returnObject.activeSelf)
         { 
             //create a new object, but don't store!
-            GameObject returnObj = (GameObject)Instantiate(platform, newPosition, Quaternion.identity);
+            returnObject = (GameObject)Instantiate(platform, newPosition, Quaternion.identity);
 
-            destroyWhenOutOfCamera destroyer = returnObj.GetComponent<destroyWhenOutOfCamera>();
+            destroyWhenOutOfCamera destroyer = returnObject.GetComponent<destroyWhenOutOfCamera>();
 
             if (destroyer)
                 destroyer.deactivate = false; //this has to be destroyed
@@ -157,7 +157,7 @@ public class platformPooler : MonoBehaviour
             array[index] = gameObject;
 			doNotAssignNew = true;
         }
-        else
+        else if (!gameObject.activeSelf)
         {
             //has to reset the platform
             resetable[] elem = gameObject.GetComponentsInChildren<resetable>(true);
@@ -174,7 +174,7 @@ public class platformPooler : MonoBehaviour
         Vector3 newPosition = PlatformSpawnLoader.lastPoint + refPoint;
 		
 		if (gameObject.activeSelf && !doNotAssignNew) {
-			gameObject = (GameObject)Instantiate (gameObject, newPosition, Quaternion.identity);
+			gameObject = (GameObject)Instantiate (GameResourceLoader.Load(path), newPosition, Quaternion.identity);
 
 			destroyWhenOutOfCamera destroyer = gameObject.GetComponent<destroyWhenOutOfCamera> ();
 

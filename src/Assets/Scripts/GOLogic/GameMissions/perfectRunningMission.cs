@@ -12,8 +12,8 @@ public class perfectRunningMission: GameMission {
 	
 	public override void activateMission ()
 	{
-		totalFlyTimeNeeded_ = GameStats.perfectHighestTime + objectiveFlyTime_;
 		GameStats.resetPerfect();
+		totalFlyTimeNeeded_ = GameStats.perfectHighestTime + objectiveFlyTime_;
 	}
 	
 	public override bool isMissionFinished ()

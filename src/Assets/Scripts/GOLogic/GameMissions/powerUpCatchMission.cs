@@ -13,7 +13,6 @@ public class powerUpCatchMission : GameMission {
 	public override void activateMission ()
 	{
 		totalFlyTimeNeeded_ = GameStats.numberOfPowerUpsGrabbed() + objectivePowerUp_;
-		GameStats.resetPerfect();
 	}
 	
 	public override bool isMissionFinished ()

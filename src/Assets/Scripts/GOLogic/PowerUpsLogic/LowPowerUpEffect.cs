@@ -14,7 +14,7 @@ public class LowPowerUpEffect : MonoBehaviour {
 	public void startPowerUpTimer(float duration)
 	{
 		powerUpTime = duration;
-		StopCoroutine(PowerUpTimer());
+		StopAllCoroutines();
 		StartCoroutine(PowerUpTimer());
 	}
 	
@@ -25,7 +25,7 @@ public class LowPowerUpEffect : MonoBehaviour {
 			if(powerUpTime<=5)
 			{
 				print("LOW");
-				StopCoroutine(PowerUpTimer());
+				StopAllCoroutines();
 				yield return null;
 			}
 			powerUpTime--;

@@ -42,6 +42,7 @@ public class PowerUpController : MonoBehaviour
 
     private PowerUpType activePowerUpType;
     private TimeManager tManager;
+    private bool powerUpRunning;
 
     public void StartPowerUp(PowerUpType type, bool randomize)
 	{
@@ -51,6 +52,9 @@ public class PowerUpController : MonoBehaviour
             int pick = UnityEngine.Random.Range(0, size);
             type = (PowerUpType)pick;
         }
+
+        if (powerUpRunning)
+            StopPowerUp();
 
         switch (type)
 		{
@@ -98,6 +102,7 @@ public class PowerUpController : MonoBehaviour
         }
 
         activePowerUpType = type;
+        powerUpRunning = true;
 
         powerUpMessageAnim.SetTrigger("on");
         camShake.shakeIt();
@@ -145,6 +150,7 @@ public class PowerUpController : MonoBehaviour
         goSlower.Play();
 
         StopAllCoroutines();
+        powerUpRunning = false;
     }
 
     public void StopPowerUp()
@@ -163,7 +169,7 @@ public class PowerUpController : MonoBehaviour
             else if (time > exitClip.length)
                 powerUpTransition.SetBool("on", true);
             
-            if (time == 0) {
+            if (time < 1) {
                 StopPowerUp(active);
             }
 

@@ -145,7 +145,7 @@ public class givePoints : resetable
         }
         mySpriteRenderer.sprite = originalSprite;
 
-        particles.SetActive(false);
+        Destroy(particles);
         
         myAnim.SetLayerWeight(1, 0);
         myAnim.SetLayerWeight(2, 0);
@@ -182,11 +182,12 @@ public class givePoints : resetable
     private void OnDestroy()
     {
         GoldenFruitsPowerUp.removeObserver(this);
+        MagnetFruitsPowerup.removeObserver(this);
     }
 
     private void OnEnable()
     {
-        if(type == GoodieType.FRUIT)
+        if(type == GoodieType.FRUIT && mySpriteRenderer) //Start sets up the first time
         {
             if (MagnetFruitsPowerup.isMagnetized())
             {

@@ -51,7 +51,7 @@ public class followRoy : MonoBehaviour
 
 	void lerpCamera()
     {
-		actualCameraFollowLerp += 0.05f * Time.fixedDeltaTime;
+		actualCameraFollowLerp += 0.05f * Time.deltaTime;
 
 		if(actualCameraFollowLerp >= 1)
         {

@@ -65,7 +65,7 @@ public class shake : MonoBehaviour
 				targetAngle = 0;
 			}
 			else
-			if (lerpTimer > timeToShake / 2 && !goRight)
+			if (lerpTimer > timeToShake / 2)
 			{
 				goRight = true;
 				targetAngle = -90;
@@ -73,7 +73,7 @@ public class shake : MonoBehaviour
 			for (int i = 0; i < objectsToShake.Length; i++)
 			{
 				Transform obj = objectsToShake[i];
-				float newAngle = Mathf.LerpAngle(obj.rotation.z, targetAngle, lerpTimer);
+				float newAngle = Mathf.LerpAngle(obj.rotation.eulerAngles.z, targetAngle, lerpTimer);
 				obj.rotation = Quaternion.Slerp(obj.rotation, Quaternion.Euler(0, 0, newAngle), lerpTimer);
 				anObjectHasNoRotation = obj.rotation.z == 0;
 			}
