@@ -48,7 +48,7 @@ public class LevelTests
 	public void LanePlatformsComeWhileUseLanesRuns()
 	{
 		Game.Run();
-		spawnerHandler.dummy.useLanes(5);
+		spawnerHandler.instance.useLanes(5);
 		Host.Seconds(5);
 		Assert.True(Count("lane0(Clone)") + Count("lane1(Clone)") >= 1);
 		int lanes = Host.Objects.Count(g => g.name.StartsWith("lane"));

@@ -15,7 +15,7 @@ public class GameResourceLoader : MonoBehaviour {
 	
 	public static void LoadAllAsyncFrom(string[] paths)
 	{
-		spawnerHandler.dummy.StartCoroutine(asyncLoader(paths));
+		spawnerHandler.instance.StartCoroutine(asyncLoader(paths));
 	}
 	
 	static IEnumerator asyncLoader(string[] paths)

@@ -64,7 +64,7 @@ public class PlatformSpawnLoader : MonoBehaviour
             caveNext = false;
             timer = 0;
             this.spawnFrom(PlatformType.CAVE);
-            spawnerHandler.dummy.changeScenario();
+            spawnerHandler.instance.changeScenario();
         }
         else if (laneTimer > 0)
         {

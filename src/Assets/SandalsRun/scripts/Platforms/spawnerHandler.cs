@@ -11,11 +11,11 @@ public class spawnerHandler : MonoBehaviour
 
     private int actualSpawner;
 
-    public static spawnerHandler dummy;
+    public static spawnerHandler instance;
 
     void Start()
     {
-        dummy = this;
+        instance = this;
 
         this.actualSpawner = 0;
 

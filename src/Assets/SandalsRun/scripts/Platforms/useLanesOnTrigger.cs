@@ -9,7 +9,7 @@ public class useLanesOnTrigger : MonoBehaviour
     {
         if (other.CompareTag("FeetCollider"))
         {
-            spawnerHandler.dummy.useLanes(time);
+            spawnerHandler.instance.useLanes(time);
         }
     }
 }
