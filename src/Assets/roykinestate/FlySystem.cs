@@ -94,7 +94,7 @@ public class FlySystem : MonoBehaviour
         wasOnGround = grounded;
     }
 
-    //retorna true se conseguiu arracar o flutuar, false caso _contrario
+    //retorna true se conseguiu arracar o flutuar, false caso contrario
     public bool TryToFly()
     {
         if (!flying() && !wantsToFly())                        

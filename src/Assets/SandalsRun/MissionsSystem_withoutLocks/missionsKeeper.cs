@@ -24,7 +24,7 @@ public class missionsKeeper : MonoBehaviour {
         started = false;
 
 		string[] textStrings = GameMissionsKeeper.textForCurrentMissions();
-		Sprite[] spritesSprites = GameMissionsKeeper.spriteForCurrentMissions();
+		Sprite[] sprites = GameMissionsKeeper.spriteForCurrentMissions();
 		
 
         //update all mission's button with correct text and sprite
@@ -36,7 +36,7 @@ public class missionsKeeper : MonoBehaviour {
 			
             aText.changeText(textStrings[i]);
 
-			anImage.sprite = spritesSprites[i];
+			anImage.sprite = sprites[i];
 		}
 
 	}

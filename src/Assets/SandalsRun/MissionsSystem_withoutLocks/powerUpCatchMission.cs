@@ -7,27 +7,27 @@ public class powerUpCatchMission : GameMission {
 
     private int objectivePowerUps_; //how many powerUps we need to catch in order to complete.
 
-    public powerUpCatchMission(int perfectsNeeded)
+    public powerUpCatchMission(int powerUpsNeeded)
     {
-        this.objectivePowerUps_ = perfectsNeeded;
+        this.objectivePowerUps_ = powerUpsNeeded;
     }
 
     //called when the mission is activated.
     public override void activateMission()
     {
-        int theTime = GameStats.numberOfPowerUpsCatched();			//power at start
+        int powerUps = GameStats.numberOfPowerUpsCatched();			//power at start
 
 
-        this.totalPowerUpsNeeded_ = theTime + objectivePowerUps_;
+        this.totalPowerUpsNeeded_ = powerUps + objectivePowerUps_;
     }
 
 
     //called when checking missions.
     public override bool isMissionFinished()
     {
-        int atualPerfectTime = GameStats.numberOfPowerUpsCatched();	//power at end
+        int atualPowerUps = GameStats.numberOfPowerUpsCatched();	//power at end
 
-        return (atualPerfectTime >= this.totalPowerUpsNeeded_);
+        return (atualPowerUps >= this.totalPowerUpsNeeded_);
     }
 
     //sprite the this mission.

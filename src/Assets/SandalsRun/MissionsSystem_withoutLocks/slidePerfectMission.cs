@@ -16,19 +16,19 @@ public class slidePerfectMission : GameMission {
 	//called when the mission is activated.
     public override void activateMission()
     {
-        int theTime = GameStats.numberOfSlidesPerfect();			//perfects at start
+        int perfects = GameStats.numberOfSlidesPerfect();			//perfects at start
 
 
-        this.totalPerfectsNeeded_ = theTime + objectivePerfects_;
+        this.totalPerfectsNeeded_ = perfects + objectivePerfects_;
     }
 
 
 	//called when checking missions.
     public override bool isMissionFinished()
     {
-        int atualPerfectTime = GameStats.numberOfSlidesPerfect();	//perfects at end
+        int atualPerfects = GameStats.numberOfSlidesPerfect();	//perfects at end
 
-        return (atualPerfectTime >=this.totalPerfectsNeeded_);
+        return (atualPerfects >=this.totalPerfectsNeeded_);
     }
 
 	//sprite the this mission.

@@ -72,14 +72,14 @@ public class tutorialSpawner : MonoBehaviour
 
     public virtual void SpawnPlatform(GameObject newPlatform)
     {
-        PlatformData per = newPlatform.GetComponent<PlatformData>();
-        Vector3 relativeToData = new Vector3(-per.xLeft, -per.yLeft);
+        PlatformData data = newPlatform.GetComponent<PlatformData>();
+        Vector3 relativeToData = new Vector3(-data.xLeft, -data.yLeft);
         Vector3 spawnPoint = PlatformSpawnLoader.lastPoint + relativeToData;
         GameObject platform = Instantiate(newPlatform, spawnPoint, Quaternion.identity) as GameObject;
         changeColorOfChildren coc = platform.GetComponent<changeColorOfChildren>();
         if (coc)
             coc.colorize(newColor);
-        PlatformSpawnLoader.lastPoint = platform.transform.TransformPoint(new Vector3(per.xRight, per.yRight));
+        PlatformSpawnLoader.lastPoint = platform.transform.TransformPoint(new Vector3(data.xRight, data.yRight));
         if (ended)
         {
             handler.endTutorial();

@@ -15,9 +15,9 @@ public class changeWeather : MonoBehaviour
 	
 	void OnTriggerEnter2D (Collider2D other)
     {
-		bool otherIsRoyThanks = other.CompareTag("FeetCollider") || other.CompareTag("TopCollider") || other.CompareTag("Player");
+		bool otherIsRoy = other.CompareTag("FeetCollider") || other.CompareTag("TopCollider") || other.CompareTag("Player");
 		
-		if(otherIsRoyThanks && !toggled)
+		if(otherIsRoy && !toggled)
         {
 			toggled = true;
 			rain.setRain(rainOn);

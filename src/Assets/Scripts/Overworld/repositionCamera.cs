@@ -31,9 +31,9 @@ public class repositionCamera : resetable
 
 	void OnTriggerEnter2D (Collider2D other)
     {
-        bool otherIsRoyThanks = other.CompareTag("FeetCollider") || other.CompareTag("TopCollider") || other.CompareTag("Player");
+        bool otherIsRoy = other.CompareTag("FeetCollider") || other.CompareTag("TopCollider") || other.CompareTag("Player");
 		
-		if(otherIsRoyThanks && !alreadyZoomed)
+		if(otherIsRoy && !alreadyZoomed)
         {
 			alreadyZoomed = true;
 

@@ -152,8 +152,8 @@ public class platformPooler : MonoBehaviour
 		
         if (gameObject == null) //not in array, need to create.
         {
-            GameObject aLoadedOgbject = GameResourceLoader.Load(path);
-            gameObject = (GameObject)Instantiate(aLoadedOgbject, Vector3.zero, Quaternion.identity);
+            GameObject aLoadedObject = GameResourceLoader.Load(path);
+            gameObject = (GameObject)Instantiate(aLoadedObject, Vector3.zero, Quaternion.identity);
             array[index] = gameObject;
 			doNotAssignNew = true;
         }

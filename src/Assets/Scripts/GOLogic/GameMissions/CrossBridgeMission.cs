@@ -23,12 +23,12 @@ public class CrossBridgeMission : GameMission {
 	
 	public override string missionText ()
 	{
-		string tenThis = " BRIDGE";
+		string bridgeWord = " BRIDGE";
 		if(objectiveBridges_>1)
 		{
-			tenThis += "S";
+			bridgeWord += "S";
 		}
-		return "CROSS "+ objectiveBridges_+tenThis+"!";
+		return "CROSS "+ objectiveBridges_+bridgeWord+"!";
 	}
 	
 	public override string missionProgressText ()
