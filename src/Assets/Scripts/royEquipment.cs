@@ -72,6 +72,6 @@ public class royEquipment : MonoBehaviour {
 		}
 	}
 	public string actualHat() {
-		return savedLook [1];
+		return savedLook [(int)EquipmentPart.HAT];
 	}
 }

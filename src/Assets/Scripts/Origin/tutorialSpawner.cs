@@ -101,64 +101,64 @@ public class tutorialSpawner : MonoBehaviour
                     advanceStage();
                     loneRunned = true;
                 }
-                else if (!loneRunned && lastMessageShown < 1 && GameRules.gameStarted())
+                else if (!loneRunned && lastMessageShown < (int)STAGE.RUN && GameRules.gameStarted())
                 {
-                    lastMessageShown = 1;
+                    lastMessageShown = (int)STAGE.RUN;
                     showText("welcome to run run roy! roy will run automatically", 5f);
                 }
                 int indexPlatform = Random.Range(0, runPlatforms.Length);
                 return runPlatforms[indexPlatform];
             case STAGE.JUMP_ONE:
-                nextPlatform = 1;
+                nextPlatform = (int)STAGE.RUN;
                 animationStageStored = 1;
                 showText("swipe up to jump and catch those fruits!", 3f);
                 return jumpFruit;
             case STAGE.JUMP_TWO:
-                nextPlatform = 1;
+                nextPlatform = (int)STAGE.RUN;
                 animationStageStored = 1;
                 showText("swipe up to jump and avoid that vine!", 3f);
                 return jumpObstacle;
             case STAGE.FLY:
-                nextPlatform = 1;
+                nextPlatform = (int)STAGE.RUN;
                 animationStageStored = 2;
                 showText("swipe up and hold to fly over obstacles!", 3f);
                 return flyObstacle;
             case STAGE.SLIDE:
                 animationStageStored = 3;
                 showText("swipe down to slide under things!", 3f);
-                nextPlatform = 1;
+                nextPlatform = (int)STAGE.RUN;
                 return slideObject;
             case STAGE.KONG:
                 animationStageStored = 4;
                 showText("swipe right to kong through that totem!", 3f);
-                nextPlatform = 1;
+                nextPlatform = (int)STAGE.RUN;
                 return kongObject;
             case STAGE.SPRING:
                 animationStageStored = 5;
                 showText("jump on that spring to catch all the fruits!", 3f);
-                nextPlatform = 1;
+                nextPlatform = (int)STAGE.RUN;
                 return springObject;
             case STAGE.GEYSER:
                 animationStageStored = 6;
                 showText("a geyser on the floor will send you flying, walk on it to catch all the fruits!", 3f);
-                nextPlatform = 1;
+                nextPlatform = (int)STAGE.RUN;
                 return geyserObject;
             case STAGE.SKULL:
                 animationStageStored = 7;
                 showText("skulls show you when a deadly obstacle is coming, survive!", 3f);
-                nextPlatform = 1;
+                nextPlatform = (int)STAGE.RUN;
                 return skullsObject;
             case STAGE.FIREBEING:
                 animationStageStored = 7;
                 showText("Beware, someone may be after you...", 4f);
                 firebeingMove.advanceOverrideForTutorial();
-                nextPlatform = 1;
+                nextPlatform = (int)STAGE.RUN;
                 advanceStage();
                 return runPlatforms[0];
             case STAGE.CAVE:
-                if (lastMessageShown < 11)
+                if (lastMessageShown < (int)STAGE.CAVE)
                 {
-                    lastMessageShown = 11;
+                    lastMessageShown = (int)STAGE.CAVE;
                     animationStageStored = 8;
                     showText("Congratulations! you are ready to play!", 6f);
                 }
@@ -171,7 +171,7 @@ public class tutorialSpawner : MonoBehaviour
                 int indexCave = Random.Range(0, caves.Length);
                 return caves[indexCave];
             default:
-                nextPlatform = 1;
+                nextPlatform = (int)STAGE.RUN;
                 return runPlatforms[0];
         }
     }
@@ -187,7 +187,7 @@ public class tutorialSpawner : MonoBehaviour
     {
         instance.tutorialStage++;
         instance.nextPlatform = instance.tutorialStage;
-        if (instance.tutorialStage == 11)
+        if (instance.tutorialStage == (int)STAGE.CAVE)
             instance.timer = 0;
     }
 
