@@ -28,6 +28,8 @@ namespace UnityEngine
         public static Object Instantiate(Object original) => Cloner.Clone(original, null, null, null);
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Cloner.Clone(original, position, rotation, null);
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) => Cloner.Clone(original, position, rotation, parent);
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Cloner.Clone(original, position, rotation, null);
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)Cloner.Clone(original, position, rotation, parent);
         public static void Destroy(Object obj) { if (obj) Engine.destroyQueue.Add(obj); }
         public static void DontDestroyOnLoad(Object target)
         {

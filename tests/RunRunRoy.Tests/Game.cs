@@ -89,6 +89,6 @@ public static class Level
 	// a platform prefab put in Roy's way, dx ahead of him
 	public static GameObject Place(string path, float dx, float y = 0)
 	{
-		return (GameObject)UnityEngine.Object.Instantiate(Resources.Load<GameObject>(path), new Vector3(Game.Roy.transform.position.x + dx, y, 0), Quaternion.identity);
+		return UnityEngine.Object.Instantiate(Resources.Load<GameObject>(path), new Vector3(Game.Roy.transform.position.x + dx, y, 0), Quaternion.identity);
 	}
 }

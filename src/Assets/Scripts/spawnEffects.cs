@@ -73,7 +73,7 @@ public class spawnEffects : MonoBehaviour
 	{
 	    if (array[position] == null)
 	    {
-	        GameObject spawnedEffect = Instantiate(prefab, targetPos.position, Quaternion.identity) as GameObject;
+	        GameObject spawnedEffect = Instantiate(prefab, targetPos.position, Quaternion.identity);
 	        array[position] = spawnedEffect;
 	    }
 	    else

@@ -67,7 +67,7 @@ public class powerUpCatchMission : GameMission {
 
         int progress = (GameStats.numberOfPowerUpsCatched() - (this.totalPowerUpsNeeded_ - this.objectivePowerUps_));
 
-        float percentage = ((float)progress) / ((float)objectivePowerUps_);
+        float percentage = (float)progress / objectivePowerUps_;
 
         return Mathf.Clamp(percentage, 0f, 1f);
     }

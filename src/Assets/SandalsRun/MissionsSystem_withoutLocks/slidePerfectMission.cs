@@ -68,7 +68,7 @@ public class slidePerfectMission : GameMission {
 
         int progress = (GameStats.numberOfSlidesPerfect() - (this.totalPerfectsNeeded_ - this.objectivePerfects_));
 
-        float percentage = ((float)progress) / ((float)objectivePerfects_);
+        float percentage = (float)progress / objectivePerfects_;
 
         return Mathf.Clamp(percentage, 0f, 1f);
     }

@@ -12,7 +12,7 @@ public class backgroundLoader : MonoBehaviour
         if (background == null)
         {
             GameObject loaded = GameResourceLoader.Load(path);
-            background = Instantiate(loaded, transform.position, Quaternion.identity, transform) as GameObject;
+            background = Instantiate(loaded, transform.position, Quaternion.identity, transform);
         }
     }
 

@@ -75,7 +75,7 @@ public class tutorialSpawner : MonoBehaviour
         PlatformData data = newPlatform.GetComponent<PlatformData>();
         Vector3 relativeToData = new Vector3(-data.xLeft, -data.yLeft);
         Vector3 spawnPoint = PlatformSpawnLoader.lastPoint + relativeToData;
-        GameObject platform = Instantiate(newPlatform, spawnPoint, Quaternion.identity) as GameObject;
+        GameObject platform = Instantiate(newPlatform, spawnPoint, Quaternion.identity);
         changeColorOfChildren coc = platform.GetComponent<changeColorOfChildren>();
         if (coc)
             coc.colorize(newColor);

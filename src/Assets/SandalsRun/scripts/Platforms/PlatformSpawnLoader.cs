@@ -90,7 +90,7 @@ public class PlatformSpawnLoader : MonoBehaviour
         GameObject loaded = GameResourceLoader.Load(powerUps.powerUpPlatform());
         PlatformData data = loaded.GetComponent<PlatformData>();
         Vector3 spawnPoint = lastPoint + new Vector3(-data.xLeft, -data.yLeft);
-        GameObject platform = Instantiate(loaded, spawnPoint, Quaternion.identity) as GameObject;
+        GameObject platform = Instantiate(loaded, spawnPoint, Quaternion.identity);
         this.placed(platform);
     }
 

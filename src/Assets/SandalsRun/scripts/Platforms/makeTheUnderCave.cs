@@ -39,22 +39,22 @@ public class makeTheUnderCave : MonoBehaviour
         int randHighEnd = UnityEngine.Random.Range(0, highEndings.Length);
         aHighEnd = highEndings[randHighEnd];
 
-        GameObject begi = (GameObject)Instantiate(aBegining, Vector3.zero, Quaternion.identity);
+        GameObject begi = Instantiate(aBegining, Vector3.zero, Quaternion.identity);
         begi.transform.SetParent(this.transform);
         begi.transform.localPosition = Vector3.zero;
         yield return new WaitForSeconds(1);
         //midei gruda nela
-        GameObject midi = (GameObject)Instantiate(aMiddle, new Vector3(pieceLenght, 0, 0), Quaternion.identity);
+        GameObject midi = Instantiate(aMiddle, new Vector3(pieceLenght, 0, 0), Quaternion.identity);
         midi.transform.SetParent(this.transform);
         midi.transform.localPosition = new Vector3(pieceLenght, 0, 0);
         yield return new WaitForSeconds(1);
         //end gruda nela
-        GameObject ending = (GameObject)Instantiate(anEnd, new Vector3(pieceLenght * 2, 0, 0), Quaternion.identity);
+        GameObject ending = Instantiate(anEnd, new Vector3(pieceLenght * 2, 0, 0), Quaternion.identity);
         ending.transform.SetParent(this.transform);
         ending.transform.localPosition = new Vector3(pieceLenght * 2, 0, 0);
         yield return new WaitForSeconds(1);
         //highEnd gruda nela
-        GameObject highEnd = (GameObject)Instantiate(aHighEnd, new Vector3((pieceLenght * 2) + endLenght, 0, 0), Quaternion.identity);
+        GameObject highEnd = Instantiate(aHighEnd, new Vector3((pieceLenght * 2) + endLenght, 0, 0), Quaternion.identity);
         highEnd.transform.SetParent(this.transform);
         highEnd.transform.localPosition = new Vector3((pieceLenght * 2) + endLenght, 0, 0);
 

@@ -87,7 +87,7 @@ public class platformPooler : MonoBehaviour
         if (returnObject == null)
         {
             //create and store it
-            returnObject = (GameObject)Instantiate(platform, newPosition, Quaternion.identity);
+            returnObject = Instantiate(platform, newPosition, Quaternion.identity);
 
             //store it if cached is null
             goArray[index] = returnObject;
@@ -95,7 +95,7 @@ public class platformPooler : MonoBehaviour
         else if(returnObject.activeSelf)
         { 
             //create a new object, but don't store!
-            returnObject = (GameObject)Instantiate(platform, newPosition, Quaternion.identity);
+            returnObject = Instantiate(platform, newPosition, Quaternion.identity);
 
             destroyWhenOutOfCamera destroyer = returnObject.GetComponent<destroyWhenOutOfCamera>();
 
@@ -153,7 +153,7 @@ public class platformPooler : MonoBehaviour
         if (gameObject == null) //not in array, need to create.
         {
             GameObject aLoadedObject = GameResourceLoader.Load(path);
-            gameObject = (GameObject)Instantiate(aLoadedObject, Vector3.zero, Quaternion.identity);
+            gameObject = Instantiate(aLoadedObject, Vector3.zero, Quaternion.identity);
             array[index] = gameObject;
 			doNotAssignNew = true;
         }
@@ -174,7 +174,7 @@ public class platformPooler : MonoBehaviour
         Vector3 newPosition = PlatformSpawnLoader.lastPoint + refPoint;
 		
 		if (gameObject.activeSelf && !doNotAssignNew) {
-			gameObject = (GameObject)Instantiate (GameResourceLoader.Load(path), newPosition, Quaternion.identity);
+			gameObject = Instantiate (GameResourceLoader.Load(path), newPosition, Quaternion.identity);
 
 			destroyWhenOutOfCamera destroyer = gameObject.GetComponent<destroyWhenOutOfCamera> ();
 

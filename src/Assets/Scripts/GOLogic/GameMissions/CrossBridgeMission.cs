@@ -52,7 +52,7 @@ public class CrossBridgeMission : GameMission {
 		if(completed())
 			return 1.0f;
 		int bridgesOnMission = GameStats.numberOfBridgesCrossed() - (totalBridgesNeeded_-objectiveBridges_);
-		float current = (float)bridgesOnMission/(float)objectiveBridges_;
+		float current = (float)bridgesOnMission/objectiveBridges_;
 		current = Mathf.Clamp(current,0.0f,1.0f);
 		return current;
 	}

@@ -48,7 +48,7 @@ public class FruitMission : GameMission{
 		if(completed())
 			return 1.0f;
 		int fruitsOnMission = GameStats.numberOfFruitsEated() - (totalFruitsNeeded_-objectiveFruits_);
-		float current = (float)fruitsOnMission/(float)objectiveFruits_;
+		float current = (float)fruitsOnMission/objectiveFruits_;
 		current = Mathf.Clamp(current,0.0f,1.0f);
 		return current;
 	}

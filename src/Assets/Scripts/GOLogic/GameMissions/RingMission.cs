@@ -47,7 +47,7 @@ public class RingMission : GameMission {
 		if(completed())
 			return 1.0f;
 		int ringsOnMission = GameStats.numberOfRingsGrabbed() - (totalRingsNeeded_-objectiveRings_);
-		float current = (float)ringsOnMission/(float)objectiveRings_;
+		float current = (float)ringsOnMission/objectiveRings_;
 		current = Mathf.Clamp(current,0.0f,1.0f);
 		return current;
 	}

@@ -46,7 +46,7 @@ public class SpringMission : GameMission {
 		if(completed())
 			return 1.0f;
 		int numberSpringsUsed = GameStats.numberOfSpringsUsed() - (totalSpringsNeeded_-objectiveSprings_);
-		float current = (float)numberSpringsUsed/(float)objectiveSprings_;
+		float current = (float)numberSpringsUsed/objectiveSprings_;
 		current = Mathf.Clamp(current,0.0f,1.0f);
 		return current;
 	}

@@ -48,7 +48,7 @@ public class kongPerfectMission : GameMission {
 		if(completed())
 			return 1.0f;
 		int perfectsOnMission = GameStats.numberOfKongsPerfect() - (totalPerfectsNeeded_ - objectivePerfects_);
-		float current = (float)perfectsOnMission/(float)objectivePerfects_;
+		float current = (float)perfectsOnMission/objectivePerfects_;
 		current = Mathf.Clamp(current,0.0f,1.0f);
 		return current;
 	}

@@ -8,7 +8,7 @@ public class AppResolution : MonoBehaviour
 	
 	// Use this for initialization
 	void Awake () {
-		ratio = (float)Screen.width/((float)Screen.height);
+		ratio = (float)Screen.width/Screen.height;
 		if (ratio < 1.5f)
 			currentAspectRatio = AspectRatio.FourByThree;
 		else

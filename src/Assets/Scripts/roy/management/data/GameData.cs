@@ -204,9 +204,7 @@ public class GameData
     public static void setMissionsNotSelectable(List<int> missionsNotSelectable)
     {
         serial.missionsNotSelectable = new int[missionsNotSelectable.Count];
-        int[] someMissions = new int[missionsNotSelectable.Count];
-
-        someMissions = missionsNotSelectable.ToArray();
+        int[] someMissions = missionsNotSelectable.ToArray();
 
         for (int i = 0; i < serial.missionsNotSelectable.Length; i++)
         {
