@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// jobs 8, 19 and 21: the endless level, the tutorial, music and sound
+// the endless level, the tutorial, music and sound
 public class LevelTests
 {
 	static PlatformSpawnLoader Scenario(string name) => Game.Find<PlatformSpawnLoader>(name);
@@ -135,7 +135,7 @@ public class LevelTests
 	}
 }
 
-// job 19: the tutorial, played by following its messages
+// the tutorial, played by following its messages
 public class TutorialTests
 {
 	static readonly string[] Obstacles = { "vine", "branch", "totem", "spikes" };

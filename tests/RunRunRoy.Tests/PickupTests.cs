@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// jobs 9 to 12: fruits and rings, obstacles and pieces, death and the end menu, power-ups
+// fruits and rings, obstacles and pieces, death and the end menu, power-ups
 public class PickupTests
 {
 	[Fact]

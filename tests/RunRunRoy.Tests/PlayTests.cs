@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// jobs 2 to 7: start a run, the four moves, running
+// start a run, the four moves, running
 public class PlayTests
 {
 	[Fact]

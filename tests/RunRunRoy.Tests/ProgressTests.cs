@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// jobs 13 to 18 and 20: missions and rewards, pause, settings, the shop, high scores, the missions menu, save data
+// missions and rewards, pause, settings, the shop, high scores, the missions menu, save data
 public class ProgressTests
 {
 	static string Text(string parent, string name) => Host.Find(parent).GetComponentsInChildren<Text>(true).First(t => t.gameObject.name == name).text;

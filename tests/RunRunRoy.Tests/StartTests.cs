@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// job 1: start the app
+// start the app
 public class StartTests
 {
 	[Fact]
