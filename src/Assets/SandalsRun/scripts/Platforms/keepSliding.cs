@@ -7,9 +7,9 @@ public class keepSliding : MonoBehaviour {
 	
 	void OnTriggerEnter2D(Collider2D other) {		
 
-        bool stumbled = (state.getCurrentState() != RoyState.State.TRIP);
+        bool isNotTripping = (state.getCurrentState() != RoyState.State.TRIP);
 
-        if (other.CompareTag("slideActivator") && stumbled)
+        if (other.CompareTag("slideActivator") && isNotTripping)
         {
             mySlide.touchingSlide();
         }
